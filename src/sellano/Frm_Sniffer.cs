@@ -1,0 +1,159 @@
+using System;
+using System.Xml;
+using System.Windows.Forms;
+
+namespace sellano
+{
+    public partial class Frm_Sniffer : Form
+    {
+        public Frm_Sniffer()
+        {
+            InitializeComponent();
+            Load += new EventHandler(Frm_Set_Load);
+        }
+        /// <summary>
+        /// 参数设置在启动窗口时，载入
+        /// </summary>
+        void Frm_Set_Load(object o, EventArgs e)
+        {
+            #region 加载配置参数
+            // Assigning Checked fires CheckedChanged when it differs from the designer default, so
+            // opening the dialog can rewrite config.xml with unchanged values.
+            cb.Checked = Global.SNIFFE_CONTENT_M3U8;
+            cb_m3u8.Checked = Global.HasUrlM3u8;
+            cb_mp4.Checked = Global.HasUrlMp4;
+            
+
+            cb_ts.Checked = Global.FILTER_MP2T;
+            cb_autodown.Checked = Global.AUTODOWNLOAD; 
+            cb_new_base64.Checked = Global.BASE64_KEY;
+
+            cb_autorate.Checked = Global.AUTORATEANDTIME;
+            // On a DropDownList, setting Text selects the matching item and fires
+            // SelectedIndexChanged, which saves again.
+            cb_max_task.Text = Global.TASKCOUNT.ToString();
+            cb_max_threads.Text = Global.THREADCOUNT.ToString();
+            #endregion
+        }
+        #region 配置文件 添加或修改节点
+        /// <summary>
+        /// Rebuilds the whole file from Global on every call, so a setting with no element here is
+        /// dropped from config.xml at the next save. Flags are written as "1" or "0".
+        /// </summary>
+        void AddOrUpdate()
+        {
+            // Any exception is swallowed, so a failed save leaves Global changed while the file
+            // keeps its old values.
+            try
+            {
+                XmlDocument doc = new XmlDocument();
+                XmlDeclaration xmldecl = doc.CreateXmlDeclaration("1.0", "utf-8", null);
+                doc.AppendChild(xmldecl);
+
+                XmlElement sy_root = (XmlElement)doc.CreateElement("config");
+
+                XmlElement save_dir = (XmlElement)doc.CreateElement("savedir");
+                save_dir.InnerText = Global.SAVE_DIR;
+                sy_root.AppendChild(save_dir);
+
+                XmlElement sy_node = (XmlElement)doc.CreateElement("sniffer_content_m3u8");
+                sy_node.InnerText = Global.SNIFFE_CONTENT_M3U8 == true ? "1" : "0";
+                sy_root.AppendChild(sy_node);
+
+                XmlElement m3u8 = (XmlElement)doc.CreateElement("hasurlm3u8");
+                m3u8.InnerText = Global.HasUrlM3u8 == true ? "1" : "0";
+                sy_root.AppendChild(m3u8);
+
+                XmlElement mp4 = (XmlElement)doc.CreateElement("hasurlmp4");
+                mp4.InnerText = Global.HasUrlMp4 == true ? "1" : "0";
+                sy_root.AppendChild(mp4);
+
+                XmlElement ts = (XmlElement)doc.CreateElement("filtermpegts");
+                ts.InnerText = Global.FILTER_MP2T == true ? "1" : "0";
+                sy_root.AppendChild(ts);
+
+                XmlElement autorateatandtime = (XmlElement)doc.CreateElement("autorateatandtime");
+                autorateatandtime.InnerText = Global.AUTORATEANDTIME == true ? "1" : "0";
+                sy_root.AppendChild(autorateatandtime);
+
+                XmlElement new_base64 = (XmlElement)doc.CreateElement("new_base64");
+                new_base64.InnerText = Global.BASE64_KEY == true ? "1" : "0";
+                sy_root.AppendChild(new_base64);
+
+                XmlElement autypedl = (XmlElement)doc.CreateElement("autodn");
+                autypedl.InnerText = Global.AUTODOWNLOAD == true ? "1" : "0";
+                sy_root.AppendChild(autypedl);
+
+                XmlElement task_count = (XmlElement)doc.CreateElement("taskcount");
+                task_count.InnerText = Global.TASKCOUNT.ToString();
+                sy_root.AppendChild(task_count);
+
+                XmlElement threadcount = (XmlElement)doc.CreateElement("threadcount");
+                threadcount.InnerText = Global.THREADCOUNT.ToString();
+                sy_root.AppendChild(threadcount);
+
+
+                doc.AppendChild(sy_root);
+                // Relative to the working directory, which need not be the program's folder.
+                doc.Save(Environment.CurrentDirectory + "/config.xml");
+            }
+            catch { }
+        }
+        #endregion
+        #region 实时操作
+        void cb_CheckedChanged(object o, EventArgs e)
+        {
+            // Global is set before saving because AddOrUpdate reads every value from Global, not
+            // from the controls.
+            Global.SNIFFE_CONTENT_M3U8 = cb.Checked;
+            AddOrUpdate();
+        }
+        void cb_m3u8_CheckedChanged(object o, EventArgs e)
+        {
+                Global.HasUrlM3u8 = cb_m3u8.Checked;
+                AddOrUpdate();
+        }
+        void cb_mp4_CheckedChanged(object o, EventArgs e)
+        {
+            Global.HasUrlMp4 = cb_mp4.Checked;
+            AddOrUpdate();
+        }
+        void cb_ts_CheckedChanged(object o, EventArgs e)
+        {
+                Global.FILTER_MP2T = cb_ts.Checked;            
+                AddOrUpdate();           
+        }
+
+        void cb_autodown_CheckedChanged(object o, EventArgs e)
+        {
+                Global.AUTODOWNLOAD = cb_autodown.Checked;
+                AddOrUpdate();
+        }
+
+        void cb_new_base64_CheckedChanged(object o, EventArgs e)
+        {
+                Global.BASE64_KEY = cb_new_base64.Checked;
+                AddOrUpdate();
+        }
+
+        void cb_autorate_CheckedChanged(object o, EventArgs e)
+        {
+                Global.AUTORATEANDTIME = cb_autorate.Checked;
+                AddOrUpdate();
+        }
+        void cb_max_task_SelectedIndexChanged(object o, EventArgs e)
+        {
+            // The list holds only "1" to "6", so a picked count is always in 1–6.
+            Global.TASKCOUNT =Convert.ToInt32(cb_max_task.Text);           
+            AddOrUpdate();
+        }
+
+        void cb_max_threads_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            // The list holds only "1" to "10", so a picked count is always in 1–10.
+            Global.THREADCOUNT = Convert.ToInt32(cb_max_threads.Text);         
+            AddOrUpdate();
+        }
+        #endregion
+    }
+}
