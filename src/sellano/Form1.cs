@@ -54,6 +54,9 @@ namespace sellano
         private System.Windows.Forms.ToolStripMenuItem layout;
         private System.Windows.Forms.ToolStripMenuItem menu;
         private System.Windows.Forms.ToolStripMenuItem exit;
+        private System.Windows.Forms.ToolStripMenuItem 保存目录ToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem 添加链接ToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem 检查更新ToolStripMenuItem;
         private System.Windows.Forms.Panel groupBox1;
         private System.Windows.Forms.Panel panel2;
         private System.Windows.Forms.Label label2;
@@ -105,6 +108,9 @@ namespace sellano
             this.layout = new System.Windows.Forms.ToolStripMenuItem();
             this.menu = new System.Windows.Forms.ToolStripMenuItem();
             this.exit = new System.Windows.Forms.ToolStripMenuItem();
+            this.保存目录ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.添加链接ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.检查更新ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.taskinfo = new System.Windows.Forms.ToolStripMenuItem();
             this.官方问答ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem8 = new System.Windows.Forms.ToolStripMenuItem();
@@ -238,6 +244,9 @@ namespace sellano
             // 
             this.layout.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menu,
+            this.保存目录ToolStripMenuItem,
+            this.添加链接ToolStripMenuItem,
+            this.检查更新ToolStripMenuItem,
             this.exit});
             this.layout.Font = new System.Drawing.Font("微软雅黑", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(136)));
             this.layout.Name = "layout";
@@ -255,6 +264,25 @@ namespace sellano
             this.exit.Name = "exit";
             this.exit.Size = new System.Drawing.Size(224, 26);
             this.exit.Text = "退出";
+            this.exit.Click += new System.EventHandler(this.exit_Click);
+            // 
+            // 保存目录ToolStripMenuItem
+            // 
+            this.保存目录ToolStripMenuItem.Name = "保存目录ToolStripMenuItem";
+            this.保存目录ToolStripMenuItem.Size = new System.Drawing.Size(224, 26);
+            this.保存目录ToolStripMenuItem.Text = "保存目录";
+            // 
+            // 添加链接ToolStripMenuItem
+            // 
+            this.添加链接ToolStripMenuItem.Name = "添加链接ToolStripMenuItem";
+            this.添加链接ToolStripMenuItem.Size = new System.Drawing.Size(224, 26);
+            this.添加链接ToolStripMenuItem.Text = "添加链接";
+            // 
+            // 检查更新ToolStripMenuItem
+            // 
+            this.检查更新ToolStripMenuItem.Name = "检查更新ToolStripMenuItem";
+            this.检查更新ToolStripMenuItem.Size = new System.Drawing.Size(224, 26);
+            this.检查更新ToolStripMenuItem.Text = "检查更新";
             // 
             // taskinfo
             // 
@@ -560,6 +588,9 @@ namespace sellano
             menuItems.Add(toolStripMenuItem8);
             menuItems.Add(taskinfo);
             menuItems.Add(官方问答ToolStripMenuItem);
+            menuItems.Add(保存目录ToolStripMenuItem);
+            menuItems.Add(添加链接ToolStripMenuItem);
+            menuItems.Add(检查更新ToolStripMenuItem);
 
             Navigator navigator = new Navigator(menuItems);
             navigator.SetListener();
@@ -667,6 +698,17 @@ namespace sellano
         {
             ProxyHelper.Prepare();
 
+            string version = GetNewVersion();
+            if (version != null)
+            {
+                this.Invoke(new Action(() =>
+                {
+                    FrmUpdate frmUpdate = new FrmUpdate();
+                    frmUpdate.SetMsg(version);
+                    frmUpdate.ShowDialog();
+                }));
+            }
+
             // The window hook is installed only in mode 0, the same flag that chooses the name and
             // site in Form1_Load.
             if (Global.proxy == 0)
@@ -678,6 +720,32 @@ namespace sellano
             sniffer.Start();
         }
 
+        /// <summary>
+        /// The version the server offers when it differs from CURRENT_VERSION; null when the
+        /// server gives none or the same.
+        /// </summary>
+        private static string GetNewVersion()
+        {
+            HttpContext hcContext = new HttpContext();
+            HttpHelper.Execute(hcContext, "GET", string.Format("{0}/User/getversion", Global.HOST));
+            try
+            {
+                using (StreamReader srReader = new StreamReader(hcContext.Response.GetResponseStream(), Encoding.UTF8))
+                {
+                    string version = srReader.ReadToEnd().Trim();
+                    return version == "" || version == Global.CURRENT_VERSION ? null : version;
+                }
+            }
+            catch (System.Exception)
+            {
+                return null;
+            }
+            finally
+            {
+                HttpHelper.Clear(hcContext);
+            }
+        }
+
         private void clearAllToolStripMenuItem_Click(Object sender, EventArgs e)
         {
             // Passing true also removes the root certificate, not only the per-site certificates.
@@ -687,6 +755,11 @@ namespace sellano
             ProxyHelper.Restore();
         }
 
+        private void exit_Click(Object sender, EventArgs e)
+        {
+            this.Close();
+        }
+
         private void clearCertToolStripMenuItem_Click(Object sender, EventArgs e)
         {
             CertMaker.removeFiddlerGeneratedCerts(true);
@@ -694,9 +767,9 @@ namespace sellano
 
         private static void ShowLoginIfNeeded()
         {
-            // The login dialog appears only when user.dat exists. Otherwise the user stays logged
-            // out.
-            if (!File.Exists("user.dat"))
+            // The login dialog appears only when None.dat, the saved login, exists. Otherwise the
+            // user stays logged out.
+            if (!File.Exists("None.dat"))
             {
                 return;
             }
@@ -727,7 +800,7 @@ namespace sellano
                 // With no resolver, DTDs and external entities in config.xml are not fetched.
                 xd.XmlResolver = null;
                 // This is a relative path, so it resolves against the current working directory,
-                // not the executable's folder. The same applies to "user.dat" below.
+                // not the executable's folder. The same applies to "None.dat".
                 xd.Load("config.xml");
 
                 XmlElement SystemConfig = (XmlElement) xd.DocumentElement;
@@ -756,6 +829,9 @@ namespace sellano
 
                 xmlConfigXar = SystemConfig.SelectSingleNode("THREADCOUNT");
                 Global.THREADCOUNT = Convert.ToInt32((string)xmlConfigXar.InnerText);
+
+                // Read last, so a file without HOST keeps all the other values.
+                Global.HOST = (string)SystemConfig.SelectSingleNode("HOST").InnerText;
 
             }catch(Exception){
                 

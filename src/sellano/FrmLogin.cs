@@ -90,6 +90,7 @@ namespace sellano
                     Global.User.Level = Convert.ToInt16(userLevel);
                     if (!string.IsNullOrEmpty(Global.User.Token))
                     {
+                        Global.User.UserName = usr;
                         Global.User.Details = new List<string>();
                         for (int i = 0; i < details.Length; i++)
                         {

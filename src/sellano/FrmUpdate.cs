@@ -19,6 +19,8 @@ namespace sellano
 			base.FormClosing += new FormClosingEventHandler(this.FrmUpdate_FormClosing);
 		}
 
+		partial void fa(FrmUpdate form);
+
 		private static string GetString(int id)
 		{
 			return (string)global::y.bs.dbk(id);

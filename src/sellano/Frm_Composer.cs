@@ -8,7 +8,6 @@ using Fiddler;
 using System.Text;
 using System.Text.RegularExpressions;
 using sellano;
-using sellano.constant;
 using sellano.utils;
 
 namespace sellano

@@ -40,7 +40,7 @@ namespace sellano
         /// Rebuilds the whole file from Global on every call, so a setting with no element here is
         /// dropped from config.xml at the next save. Flags are written as "1" or "0".
         /// </summary>
-        void AddOrUpdate()
+        internal static void AddOrUpdate()
         {
             // Any exception is swallowed, so a failed save leaves Global changed while the file
             // keeps its old values.
@@ -52,45 +52,49 @@ namespace sellano
 
                 XmlElement sy_root = (XmlElement)doc.CreateElement("config");
 
-                XmlElement save_dir = (XmlElement)doc.CreateElement("savedir");
+                XmlElement save_dir = (XmlElement)doc.CreateElement("SAVE_DIR");
                 save_dir.InnerText = Global.SAVE_DIR;
                 sy_root.AppendChild(save_dir);
 
-                XmlElement sy_node = (XmlElement)doc.CreateElement("sniffer_content_m3u8");
+                XmlElement sy_node = (XmlElement)doc.CreateElement("SNIFFE_CONTENT_M3U8");
                 sy_node.InnerText = Global.SNIFFE_CONTENT_M3U8 == true ? "1" : "0";
                 sy_root.AppendChild(sy_node);
 
-                XmlElement m3u8 = (XmlElement)doc.CreateElement("hasurlm3u8");
+                XmlElement m3u8 = (XmlElement)doc.CreateElement("HasUrlM3u8");
                 m3u8.InnerText = Global.HasUrlM3u8 == true ? "1" : "0";
                 sy_root.AppendChild(m3u8);
 
-                XmlElement mp4 = (XmlElement)doc.CreateElement("hasurlmp4");
+                XmlElement mp4 = (XmlElement)doc.CreateElement("HasUrlMp4");
                 mp4.InnerText = Global.HasUrlMp4 == true ? "1" : "0";
                 sy_root.AppendChild(mp4);
 
-                XmlElement ts = (XmlElement)doc.CreateElement("filtermpegts");
+                XmlElement ts = (XmlElement)doc.CreateElement("FILTER_MP2T");
                 ts.InnerText = Global.FILTER_MP2T == true ? "1" : "0";
                 sy_root.AppendChild(ts);
 
-                XmlElement autorateatandtime = (XmlElement)doc.CreateElement("autorateatandtime");
+                XmlElement autorateatandtime = (XmlElement)doc.CreateElement("AUTO_RATE_AND_TIME");
                 autorateatandtime.InnerText = Global.AUTORATEANDTIME == true ? "1" : "0";
                 sy_root.AppendChild(autorateatandtime);
 
-                XmlElement new_base64 = (XmlElement)doc.CreateElement("new_base64");
+                XmlElement new_base64 = (XmlElement)doc.CreateElement("BASE64_KEY");
                 new_base64.InnerText = Global.BASE64_KEY == true ? "1" : "0";
                 sy_root.AppendChild(new_base64);
 
-                XmlElement autypedl = (XmlElement)doc.CreateElement("autodn");
+                XmlElement autypedl = (XmlElement)doc.CreateElement("AUTO_DOWNLOAD");
                 autypedl.InnerText = Global.AUTODOWNLOAD == true ? "1" : "0";
                 sy_root.AppendChild(autypedl);
 
-                XmlElement task_count = (XmlElement)doc.CreateElement("taskcount");
+                XmlElement task_count = (XmlElement)doc.CreateElement("TASKCOUNT");
                 task_count.InnerText = Global.TASKCOUNT.ToString();
                 sy_root.AppendChild(task_count);
 
-                XmlElement threadcount = (XmlElement)doc.CreateElement("threadcount");
+                XmlElement threadcount = (XmlElement)doc.CreateElement("THREADCOUNT");
                 threadcount.InnerText = Global.THREADCOUNT.ToString();
                 sy_root.AppendChild(threadcount);
+
+                XmlElement host = (XmlElement)doc.CreateElement("HOST");
+                host.InnerText = Global.HOST;
+                sy_root.AppendChild(host);
 
 
                 doc.AppendChild(sy_root);

@@ -49,7 +49,7 @@ namespace sellano
                 Thread thread = new Thread(() =>
                 {
                     string postData = string.Format("token={0}&userToken={1}", newToken, userToken);
-                    string UrlAqurl = Global.HOST + "Account/Token";
+                    string UrlAqurl = Global.HOST + "/Account/Token";
                     HttpContext http = new HttpContext();
                     HttpHelper.ExecuteWithCookie(http, "POST", UrlAqurl, null, false, postData);
                     using (StreamReader sr = new StreamReader(http.Response.GetResponseStream(), Encoding.UTF8))

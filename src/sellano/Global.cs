@@ -41,6 +41,10 @@ namespace sellano
             Global.proxy = 0;
             Global.TASKCOUNT = 3;
             Global.THREADCOUNT = 6;
+            // The login form body, with the user name and the password as its two fields.
+            Global.Postdate = "username={0}&password={1}";
+            // Separates the user name from the password in None.dat.
+            Global.GUID = "6f1c2d9e-4b7a-4e85-9c3d-2a5b8f0e7d41";
         }
 
         public static string SAVE_DIR;
@@ -96,5 +100,9 @@ namespace sellano
         public static int TASKCOUNT;
 
         public static int THREADCOUNT;
+
+        public static string Postdate;
+
+        public static string GUID;
     }
 }

@@ -63,6 +63,8 @@ namespace sellano
                 
             }
         }
+        partial void adq(HttpContext context);
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool ReturnsTrue()
         {

@@ -21,6 +21,8 @@ namespace mask.util
 			}
 		}
 
+		partial void gq(ImageWaterMark instance);
+
 		private static string GetString(int id)
 		{
 			return (string)global::y.bs.dbk(id);

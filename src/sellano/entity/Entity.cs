@@ -341,6 +341,8 @@ namespace sellano.entity
 			return text;
 		}
 
+		partial void cjv(Entity instance);
+
 		public Entity()
 		{
 			z.cb.ddt();

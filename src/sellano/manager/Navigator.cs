@@ -18,8 +18,8 @@ namespace sellano.manager
 
         /// <summary>
         /// Each call adds another subscription, so calling it twice makes every click run its
-        /// handler twice. Names must match the designer names exactly; an item with any other name
-        /// gets no handler.
+        /// handler twice. Names must match one of the names below exactly; an item with any other
+        /// name gets no handler.
         /// </summary>
         public void SetListener()
         {
@@ -29,11 +29,11 @@ namespace sellano.manager
                 {
                     ctrl.Click += Frm_SaveDir_Click;
                 }
-                else if (ctrl.Name == "导出列表ToolStripMenuItem")
+                else if (ctrl.Name == "导出列表ToolStripMenuItem" || ctrl.Name == "taskinfo")
                 {
                     ctrl.Click += StripMenuItem_Export;
                 }
-                else if (ctrl.Name == "网站地址ToolStripMenuItem")
+                else if (ctrl.Name == "网站地址ToolStripMenuItem" || ctrl.Name == "官方问答ToolStripMenuItem")
                 {
                     ctrl.Click += urlToolStripMenuItem_Click;
                 }
@@ -41,11 +41,11 @@ namespace sellano.manager
                 {
                     ctrl.Click += ToolStripMenuItem_Add_Click;
                 }
-                else if (ctrl.Name == "嗅探工具ToolStripMenuItem")
+                else if (ctrl.Name == "嗅探工具ToolStripMenuItem" || ctrl.Name == "menu")
                 {
                     ctrl.Click += Frm_Sniffer_Click;
                 }
-                else if (ctrl.Name == "关于软件ToolStripMenuItem")
+                else if (ctrl.Name == "关于软件ToolStripMenuItem" || ctrl.Name == "toolStripMenuItem8")
                 {
                     ctrl.Click += helpToolStripMenuItem_Click;
                 }
@@ -95,7 +95,7 @@ namespace sellano.manager
                 // The path is set before saving so the file records it. On Cancel, neither the
                 // path nor the file changes.
                 Global.SAVE_DIR = fbd.SelectedPath;
-                AppSaveConfig();
+                Frm_Sniffer.AddOrUpdate();
             }
         }
 
