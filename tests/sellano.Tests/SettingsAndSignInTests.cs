@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -5,6 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 using mask.util;
 using sellano.entity;
+using UiLib;
 using Xunit;
 
 namespace sellano.Tests
@@ -73,14 +76,15 @@ namespace sellano.Tests
             {
                 Global.HOST = server.Root;
                 server.Add("/user/login", "application/json", Encoding.UTF8.GetBytes("{\"details\":\"a,b,c,d,e,f\",\"token\":\"t1\",\"level\":\"0\"}"));
+                Label user = new Label { Name = "lbluser", Text = "未登录" };
+                SkinHelper.Apply(new Form(), new NotifyIcon(), new List<Component> { user }, sender => { });
                 FrmLogin login = new FrmLogin();
-                string shown = null;
-                login.ChangeUserPicture = (name, loggedIn) => shown = loggedIn ? name : null;
+                login.ChangeUserPicture = SkinHelper.ChangeUserPicture;
                 login.Controls.Find("txt_Username", true)[0].Text = " reader ";
                 login.Controls.Find("txt_password", true)[0].Text = "secret word";
                 Call(login, "Login");
                 Global.User = new User();
-                Assert.Equal("reader", shown);
+                Assert.Equal("reader", user.Text);
 
                 FrmLogin next = new FrmLogin();
                 next.ReadSaveInfor();
