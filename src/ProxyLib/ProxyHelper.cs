@@ -34,13 +34,16 @@ namespace ProxyLib
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(SETTINGS_KEY))
             {
                 key.SetValue("ProxyEnable", savedEnable ?? 0, RegistryValueKind.DWord);
-                if (prepared && savedServer == null)
+                if (prepared)
                 {
-                    key.DeleteValue("ProxyServer", false);
-                }
-                else if (prepared)
-                {
-                    key.SetValue("ProxyServer", savedServer);
+                    if (savedServer == null)
+                    {
+                        key.DeleteValue("ProxyServer", false);
+                    }
+                    else
+                    {
+                        key.SetValue("ProxyServer", savedServer);
+                    }
                 }
             }
         }

@@ -132,7 +132,7 @@ namespace Fiddler
             }
 
             byte[] all = reply.ToArray();
-            int end = IndexOfHeadEnd(all, all.Length);
+            int end = IndexOfHeadEnd(all, 0, all.Length);
             string[] lines = Encoding.ASCII.GetString(all, 0, end < 0 ? all.Length : end).Split(new[] { "\r\n" }, StringSplitOptions.None);
             session.responseCode = Convert.ToInt32(lines[0].Split(' ')[1]);
             session.ResponseHeaders = HTTPHeaders.Parse(lines);
@@ -189,7 +189,8 @@ namespace Fiddler
             while ((b = stream.ReadByte()) >= 0)
             {
                 head.WriteByte((byte)b);
-                if (head.Length >= 4 && IndexOfHeadEnd(head.GetBuffer(), (int)head.Length) >= 0)
+                // Only the byte just read can complete the blank line, so only the last four are looked at.
+                if (IndexOfHeadEnd(head.GetBuffer(), Math.Max(0, (int)head.Length - 4), (int)head.Length) >= 0)
                 {
                     return head.ToArray();
                 }
@@ -197,9 +198,9 @@ namespace Fiddler
             return null;
         }
 
-        private static int IndexOfHeadEnd(byte[] data, int length)
+        private static int IndexOfHeadEnd(byte[] data, int start, int length)
         {
-            for (int i = 0; i + 3 < length; i++)
+            for (int i = start; i + 3 < length; i++)
             {
                 if (data[i] == '\r' && data[i + 1] == '\n' && data[i + 2] == '\r' && data[i + 3] == '\n')
                 {
