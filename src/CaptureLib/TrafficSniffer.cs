@@ -41,7 +41,7 @@ namespace CaptureLib
             {
                 if (Global.KV_LIST.Contains(url))
                 {
-                    Global.KEY_VALUES[url] = TaskDownloader.DecodeKey(body);
+                    Global.KEY_VALUES[url] = body;
                     return;
                 }
             }
@@ -119,7 +119,7 @@ namespace CaptureLib
 
         /// <summary>
         /// Each #EXT-X-KEY URI of a playlist goes into Global.KV_LIST, so that the key's own
-        /// response is kept in Global.KEY_VALUES when it passes.
+        /// response is kept, as it was received, in Global.KEY_VALUES when it passes.
         /// </summary>
         private static void RememberKeys(string playlist, string url)
         {

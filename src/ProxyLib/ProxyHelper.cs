@@ -1,10 +1,11 @@
+using System;
 using Microsoft.Win32;
 
 namespace ProxyLib
 {
     /// <summary>
     /// Points the current user's proxy settings at the capture on 127.0.0.1:8888 and puts back
-    /// what they were.
+    /// what they were, at the latest when the process exits.
     /// </summary>
     public static class ProxyHelper
     {
@@ -20,6 +21,10 @@ namespace ProxyLib
             {
                 savedEnable = key.GetValue("ProxyEnable");
                 savedServer = key.GetValue("ProxyServer");
+                if (!prepared)
+                {
+                    AppDomain.CurrentDomain.ProcessExit += (o, e) => Restore();
+                }
                 prepared = true;
                 key.SetValue("ProxyEnable", 1, RegistryValueKind.DWord);
                 key.SetValue("ProxyServer", PROXY_SERVER);

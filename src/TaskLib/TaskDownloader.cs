@@ -113,9 +113,9 @@ namespace TaskLib
             {
                 if (!Global.KEY_VALUES.ContainsKey(uri))
                 {
-                    Global.KEY_VALUES[uri] = DecodeKey(Fetch(uri, entity.Headers, null));
+                    Global.KEY_VALUES[uri] = Fetch(uri, entity.Headers, null);
                 }
-                return Global.KEY_VALUES[uri];
+                return DecodeKey(Global.KEY_VALUES[uri]);
             }
         }
 

@@ -68,6 +68,11 @@ namespace TaskLib
                     entity.ID = tasks.Count == 0 ? 1 : tasks.Max(task => task.ID) + 1;
                     string name = Path.GetFileNameWithoutExtension(Uri.UnescapeDataString(new Uri(entity.URL).AbsolutePath));
                     entity.Name = name == "" ? entity.ID.ToString() : name;
+                    // Two tasks of one name would write the same file.
+                    while (tasks.Any(task => string.Equals(task.Name, entity.Name, StringComparison.OrdinalIgnoreCase)))
+                    {
+                        entity.Name += "_" + entity.ID;
+                    }
                     Watch(entity);
                     tasks.Add(entity);
                     SaveList();

@@ -96,8 +96,8 @@ namespace sellano.Tests
             Assert.Null(Sniff("/live/plain-off", "text/plain", playlist));
 
             Global.BASE64_KEY = true;
-            byte[] key = Bytes(16);
-            Assert.Null(Sniff("/live/keys/a.key", "text/plain", Encoding.ASCII.GetBytes(Convert.ToBase64String(key))));
+            byte[] key = Encoding.ASCII.GetBytes(Convert.ToBase64String(Bytes(16)));
+            Assert.Null(Sniff("/live/keys/a.key", "text/plain", key));
             Assert.Equal(key, Global.KEY_VALUES[server.Root + "/live/keys/a.key"]);
         }
 

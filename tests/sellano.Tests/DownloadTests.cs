@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using System.Windows.Forms;
 using sellano.entity;
 using TaskLib;
 using Xunit;
@@ -69,7 +70,6 @@ namespace sellano.Tests
                 }
                 else if (keySource == "base64")
                 {
-                    Global.BASE64_KEY = true;
                     server.Add("/keys/k.bin", "text/plain", Encoding.ASCII.GetBytes(Convert.ToBase64String(key) + "\n"));
                 }
                 else
@@ -81,7 +81,17 @@ namespace sellano.Tests
                     + "#EXT-X-KEY:METHOD=AES-128,URI=\"/keys/k.bin\"\n#EXTINF:12.5,\ns2.ts\n#EXT-X-ENDLIST\n";
                 Entity task = TaskListTests.NewTask(server.Add("/hls/index.m3u8", "application/vnd.apple.mpegurl", Encoding.ASCII.GetBytes(playlist)), EntityEnum.M3U8);
 
-                TaskListTests.NewList(TaskListTests.NewGrid(), true).AddTask(task);
+                DataGridView grid = TaskListTests.NewGrid();
+                TaskListManager list = TaskListTests.NewList(grid, true);
+                list.AddTask(task);
+                if (keySource == "base64")
+                {
+                    // The key fetched while 自动抓取base64key is off is decoded at start1 once it is ticked.
+                    WaitFor(() => task.State == Global.DOWNLOAD_FAILE);
+                    Global.BASE64_KEY = true;
+                    grid.Rows[0].Cells[0].Selected = true;
+                    WaitFor(() => { list.OnCommand(new PictureBox { Name = "start1" }); return task.State != Global.DOWNLOAD_FAILE; });
+                }
                 WaitFor(() => task.State == TaskListManager.DONE || task.State == Global.DOWNLOAD_FAILE);
                 Assert.Equal(TaskListManager.DONE, task.State);
                 Assert.Equal(plain.SelectMany(part => part).ToArray(), File.ReadAllBytes(Path.Combine(Global.SAVE_DIR, "index.ts")));

@@ -35,14 +35,15 @@ namespace sellano.Tests
         }
 
         [Fact]
-        public void AddTask_ShowsAUrlOnceUnderTheNameFromItsPath()
+        public void AddTask_ShowsAUrlOnceUnderTheNameFromItsPathOrANewOneWhenTaken()
         {
             DataGridView grid = NewGrid();
             TaskListManager list = NewList(grid, false);
             list.AddTask(NewTask("http://127.0.0.1:9/videos/first.mp4"));
             list.AddTask(NewTask("http://127.0.0.1:9/videos/first.mp4"));
             list.AddTask(NewTask("http://127.0.0.1:9/"));
-            Assert.Equal(new[] { "first|", "2|" }, Shown(grid, "radioButton1", list));
+            list.AddTask(NewTask("http://127.0.0.1:9/other/First.flv"));
+            Assert.Equal(new[] { "first|", "2|", "First_3|" }, Shown(grid, "radioButton1", list));
         }
 
         [Fact]
