@@ -1,21 +1,17 @@
 using System.Windows.Forms;
 using Fiddler;
-using ProxyLib;
 
 namespace HookLib
 {
     /// <summary>
-    /// When the main window closes, the capture shuts down and the proxy settings are restored.
+    /// When the main window closes, the capture shuts down; ProxyHelper restores the proxy
+    /// settings when the process exits.
     /// </summary>
     public class WindowHook
     {
         public WindowHook(Form form)
         {
-            form.FormClosing += (o, e) =>
-            {
-                FiddlerApplication.Shutdown();
-                ProxyHelper.Restore();
-            };
+            form.FormClosing += (o, e) => FiddlerApplication.Shutdown();
         }
     }
 }
