@@ -73,7 +73,7 @@ namespace sellano
             {
                 var usr = this.txt_Username.Text.Trim();
                 var pwd = this.txt_password.Text;
-                string postData = string.Format(Global.Postdate, usr, pwd);
+                string postData = string.Format(Global.Postdate, Uri.EscapeDataString(usr), Uri.EscapeDataString(pwd));
 
                 var surl = Global.HOST + "/user/login";
                 HttpContext context = new HttpContext();
@@ -160,7 +160,7 @@ namespace sellano
             {
                 var usr = this.txt_Username.Text.Trim();
                 var pwd = this.txt_password.Text;
-                string postData = string.Format(Global.Postdate, usr, pwd);
+                string postData = string.Format(Global.Postdate, Uri.EscapeDataString(usr), Uri.EscapeDataString(pwd));
 
                 var surl = Global.HOST + "/home/login";
                 HttpContext context = new HttpContext();
@@ -168,10 +168,10 @@ namespace sellano
                 string cookieString = cookie.GetCookieHeader(new Uri(Global.HOST));
                 if (!string.IsNullOrEmpty(cookieString) && cookieString.Contains("email") && cookieString.Contains("ajkUserName"))
                 {
-                    var pattern = "ajkUserName=(.*?);";
+                    var pattern = "ajkUserName=([^;]*)";
                     var userName = System.Text.RegularExpressions.Regex.Match(cookieString, pattern).Groups[1].Value;
                     Global.User.Token = userName;
-                    pattern = @"ajkUserLevel=(.*?);";
+                    pattern = @"ajkUserLevel=([^;]*)";
                     var userLevel = System.Text.RegularExpressions.Regex.Match(cookieString, pattern).Groups[1].Value;
                     Global.User.Level = Convert.ToInt16(userLevel);
                     if (string.IsNullOrEmpty(Global.User.Token))

@@ -29,6 +29,7 @@ namespace sellano
 		private void FrmUpdate_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			// Closing the form by any means ends the whole process.
+			FiddlerApplication.Shutdown();
 			Environment.Exit(0);
 		}
 

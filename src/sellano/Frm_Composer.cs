@@ -213,8 +213,8 @@ namespace sellano
                     foreach (string l in lines)
                     {
                         // Empty parts are removed, so a line needs two non-empty parts to count.
-                        // Parts after the second are ignored.
-                        string[] strs = l.Split(new string[] { y.bs.dbk(3392) }, StringSplitOptions.RemoveEmptyEntries);
+                        // The value is the rest of the line, separators included.
+                        string[] strs = l.Split(new string[] { y.bs.dbk(3392) }, 2, StringSplitOptions.RemoveEmptyEntries);
                         if (strs.Length >= 2)
                         {
                             string key = strs[0];
@@ -362,10 +362,17 @@ namespace sellano
 
         private void btnPowerUndo(object sender, EventArgs e)
         {
-            string url = Regex.Unescape(tbRetResult.Text);
-            url = Regex.Replace(url, y.bs.dbk(11948), "");
-            url = Regex.Replace(url, y.bs.dbk(11942), y.bs.dbk(11934));
-            tbRetResult.Text = (url);
+            try
+            {
+                string url = Regex.Unescape(tbRetResult.Text);
+                url = Regex.Replace(url, y.bs.dbk(11948), "");
+                url = Regex.Replace(url, y.bs.dbk(11942), y.bs.dbk(11934));
+                tbRetResult.Text = (url);
+            }
+            catch (ArgumentException)
+            {
+                // Text with an escape that Unescape rejects stays as it is.
+            }
         }
         private void btnPowerRedo(object sender, EventArgs e)
         {

@@ -52,20 +52,36 @@ namespace sellano
                     string UrlAqurl = Global.HOST + "/Account/Token";
                     HttpContext http = new HttpContext();
                     HttpHelper.ExecuteWithCookie(http, "POST", UrlAqurl, null, false, postData);
-                    using (StreamReader sr = new StreamReader(http.Response.GetResponseStream(), Encoding.UTF8))
+                    // A failed request leaves no response, and reading it throws; the failure is
+                    // shown instead of the reply.
+                    try
                     {
-                        string html = sr.ReadToEnd();
-                        if (lb_error.InvokeRequired)
+                        using (StreamReader sr = new StreamReader(http.Response.GetResponseStream(), Encoding.UTF8))
                         {
-                            lb_error.Invoke(new Action(() =>
+                            string html = sr.ReadToEnd();
+                            if (lb_error.InvokeRequired)
                             {
-                                lb_error.Text = html;
-                            }));
+                                lb_error.Invoke(new Action(() =>
+                                {
+                                    lb_error.Text = html;
+                                }));
+                            }
+                            if (btn_Login.InvokeRequired)
+                            {
+                                btn_Login.Invoke(new Action(() =>
+                                {
+                                    btn_Login.Enabled = true;
+                                }));
+                            }
                         }
+                    }
+                    catch (Exception)
+                    {
                         if (btn_Login.InvokeRequired)
                         {
                             btn_Login.Invoke(new Action(() =>
                             {
+                                lb_error.Text = "提交失败";
                                 btn_Login.Enabled = true;
                             }));
                         }

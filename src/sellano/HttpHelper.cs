@@ -96,7 +96,10 @@ namespace sellano
                     context.Request.ContentType = y.bs.dbk(23096);
                     // postStr must not be null here, or GetBytes throws and no response is set.
                     byte[] bs = Encoding.UTF8.GetBytes(postStr);
-                    context.Request.GetRequestStream().Write(bs, 0, bs.Length);
+                    using (Stream stream = context.Request.GetRequestStream())
+                    {
+                        stream.Write(bs, 0, bs.Length);
+                    }
                 }
                 if (string.IsNullOrEmpty(context.Request.UserAgent))
                     context.Request.UserAgent = y.bs.dbk(23166);
@@ -126,7 +129,10 @@ namespace sellano
                 {
                     context.Request.ContentType = y.bs.dbk(23096);
                     byte[] bs = Encoding.UTF8.GetBytes(postStr);
-                    context.Request.GetRequestStream().Write(bs, 0, bs.Length);
+                    using (Stream stream = context.Request.GetRequestStream())
+                    {
+                        stream.Write(bs, 0, bs.Length);
+                    }
                 }
                 context.Response = (HttpWebResponse)context.Request.GetResponse();
             }

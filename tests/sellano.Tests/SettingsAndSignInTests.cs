@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -100,8 +101,35 @@ namespace sellano.Tests
         }
 
         [Fact]
+        public void TokenChange_ShowsTheServersAnswer_OrAFailureWhenNoneComes()
+        {
+            using (TestServer server = new TestServer())
+            {
+                server.Add("/Account/Token", "text/plain", Encoding.UTF8.GetBytes("changed"));
+                Frm_User form = new Frm_User();
+                form.Controls.Find("tb_token", true)[0].Text = "abcdefgh12345678";
+                Control button = form.Controls.Find("btn_Login", true)[0];
+                Control error = form.Controls.Find("lb_error", true)[0];
+                // The replies come through Invoke, which needs the window handles.
+                Assert.NotEqual(button.Handle, error.Handle);
+                foreach (string host in new[] { server.Root, "http://127.0.0.1:9" })
+                {
+                    Global.HOST = host;
+                    Call(form, "LogOut", button, EventArgs.Empty);
+                    WaitFor(() =>
+                    {
+                        Application.DoEvents();
+                        return button.Enabled;
+                    });
+                    Assert.Equal(host == server.Root ? "changed" : "提交失败", error.Text);
+                }
+            }
+        }
+
+        [Fact]
         public void ImageWaterMark_WritesTheCaptionOntoThePictureAsJpeg()
         {
+            Assert.Throws<FileNotFoundException>(() => new ImageWaterMark("missing.png", "caption"));
             string path = Path.Combine(folder, "picture.png");
             using (Bitmap black = new Bitmap(400, 300))
             {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using sellano.entity;
 using TaskLib;
@@ -44,6 +45,22 @@ namespace sellano.Tests
             list.AddTask(NewTask("http://127.0.0.1:9/"));
             list.AddTask(NewTask("http://127.0.0.1:9/other/First.flv"));
             Assert.Equal(new[] { "first|", "2|", "First_3|" }, Shown(grid, "radioButton1", list));
+            Assert.False(NewTask("http://127.0.0.1:9/videos/first.mp4").Equals(null));
+        }
+
+        [Fact]
+        public void ComposerUnescape_TurnsEscapesIntoText_AndLeavesTextItCannotRead()
+        {
+            Frm_Composer composer = new Frm_Composer();
+            BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+            TextBox result = (TextBox)typeof(Frm_Composer).GetField("tbRetResult", flags).GetValue(composer);
+            ToolStripMenuItem unescape = (ToolStripMenuItem)typeof(Frm_Composer).GetField("tsmiUnescape", flags).GetValue(composer);
+            result.Text = @"a\tb";
+            unescape.PerformClick();
+            Assert.Equal("a\tb", result.Text);
+            result.Text = @"C:\quit";
+            unescape.PerformClick();
+            Assert.Equal(@"C:\quit", result.Text);
         }
 
         [Fact]

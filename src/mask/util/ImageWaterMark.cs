@@ -30,38 +30,36 @@ namespace mask.util
 
 		private void SaveWaterMark(string text)
 		{
-			try
+			// A missing file or a failed read, draw or save reaches the caller.
+			if (!File.Exists(this.imagePath))
 			{
-				if (!File.Exists(this.imagePath))
-				{
-					throw new FileNotFoundException(GetString(962));
-				}
-				if (text == string.Empty)
-				{
-					return;
-				}
-				Bitmap source = new Bitmap(this.imagePath);
-				// Copying and disposing the source releases the file lock so the save can
-				// overwrite the same path.
-				Bitmap image = new Bitmap(source);
-				source.Dispose();
-				Graphics graphics = Graphics.FromImage(image);
+				throw new FileNotFoundException(GetString(962));
+			}
+			if (text == string.Empty)
+			{
+				return;
+			}
+			Bitmap source = new Bitmap(this.imagePath);
+			// Copying and disposing the source releases the file lock so the save can
+			// overwrite the same path.
+			Bitmap image = new Bitmap(source);
+			source.Dispose();
+			using (image)
+			using (Graphics graphics = Graphics.FromImage(image))
+			{
 				int fontSize = 16;
 				int textWidth = 180;
 				// Centres a 180x50 box, e.g. 400x300 gives left 110 and top 125.
 				int left = image.Width > textWidth ? (image.Width - textWidth) / 2 : 0;
 				int top = image.Height > 50 ? (image.Height - 50) / 2 : 0;
 				RectangleF layoutRectangle = new RectangleF((float)left, (float)top, (float)image.Width, (float)image.Height);
-				Font font = new Font(GetString(1008), (float)fontSize, FontStyle.Bold);
-				Brush brush = new SolidBrush(Color.White);
-				graphics.DrawString(text, font, brush, layoutRectangle);
+				using (Font font = new Font(GetString(1008), (float)fontSize, FontStyle.Bold))
+				using (Brush brush = new SolidBrush(Color.White))
+				{
+					graphics.DrawString(text, font, brush, layoutRectangle);
+				}
 				// Always written as JPEG, whatever the original format.
 				image.Save(this.imagePath, ImageFormat.Jpeg);
-				graphics.Dispose();
-				image.Dispose();
-			}
-			catch
-			{
 			}
 		}
 

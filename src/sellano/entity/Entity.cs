@@ -296,11 +296,13 @@ namespace sellano.entity
 
 		/// <summary>
 		/// Equality goes by URL alone, so two entities caught with the same address count as one
-		/// resource in sets and lookups, whatever their headers, body or state.
+		/// resource in sets and lookups, whatever their headers, body or state. Null or another
+		/// type is never equal.
 		/// </summary>
 		public override bool Equals(object obj)
 		{
-			return this.URL == ((Entity)obj).URL;
+			Entity other = obj as Entity;
+			return other != null && this.URL == other.URL;
 		}
 
 		public override string ToString()

@@ -65,6 +65,7 @@ namespace sellano.manager
             // ShowDialog blocks until the form closes, and CenterParent takes effect only for
             // modal display.
             frm_s.ShowDialog();
+            frm_s.Dispose();
         }
 
         private void ToolStripMenuItem_Add_Click(object o, EventArgs @as)
@@ -74,6 +75,7 @@ namespace sellano.manager
             frm_a.ShowInTaskbar = false;
             frm_a.StartPosition = FormStartPosition.CenterParent;
             frm_a.ShowDialog();
+            frm_a.Dispose();
         }
 
         private void StripMenuItem_Export(object o, EventArgs @as)
@@ -97,6 +99,7 @@ namespace sellano.manager
                 Global.SAVE_DIR = fbd.SelectedPath;
                 Frm_Sniffer.AddOrUpdate();
             }
+            fbd.Dispose();
         }
 
         private void urlToolStripMenuItem_Click(object o, EventArgs @as)
@@ -110,6 +113,7 @@ namespace sellano.manager
             frmuse = new FrmUse();
             frmuse.StartPosition = FormStartPosition.CenterParent;
             frmuse.ShowDialog();
+            frmuse.Dispose();
         }
 
         private void updateAddressToolStripMenuItem_Click(object o, EventArgs @as)
@@ -118,6 +122,7 @@ namespace sellano.manager
             frm = new Frm_UpdateAddress();
             frm.StartPosition = FormStartPosition.CenterParent;
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         private void AppSaveConfig()
