@@ -54,37 +54,31 @@ namespace sellano
                     HttpHelper.ExecuteWithCookie(http, "POST", UrlAqurl, null, false, postData);
                     // A failed request leaves no response, and reading it throws; the failure is
                     // shown instead of the reply.
+                    string html;
                     try
                     {
                         using (StreamReader sr = new StreamReader(http.Response.GetResponseStream(), Encoding.UTF8))
                         {
-                            string html = sr.ReadToEnd();
-                            if (lb_error.InvokeRequired)
-                            {
-                                lb_error.Invoke(new Action(() =>
-                                {
-                                    lb_error.Text = html;
-                                }));
-                            }
-                            if (btn_Login.InvokeRequired)
-                            {
-                                btn_Login.Invoke(new Action(() =>
-                                {
-                                    btn_Login.Enabled = true;
-                                }));
-                            }
+                            html = sr.ReadToEnd();
                         }
                     }
                     catch (Exception)
                     {
-                        if (btn_Login.InvokeRequired)
+                        html = "提交失败";
+                    }
+                    if (lb_error.InvokeRequired)
+                    {
+                        lb_error.Invoke(new Action(() =>
                         {
-                            btn_Login.Invoke(new Action(() =>
-                            {
-                                lb_error.Text = "提交失败";
-                                btn_Login.Enabled = true;
-                            }));
-                        }
+                            lb_error.Text = html;
+                        }));
+                    }
+                    if (btn_Login.InvokeRequired)
+                    {
+                        btn_Login.Invoke(new Action(() =>
+                        {
+                            btn_Login.Enabled = true;
+                        }));
                     }
                 });
                 thread.IsBackground = true;
