@@ -803,35 +803,35 @@ namespace sellano
                 // not the executable's folder. The same applies to "None.dat".
                 xd.Load("config.xml");
 
-                XmlElement SystemConfig = (XmlElement) xd.DocumentElement;
+                XmlElement SystemConfig = xd.DocumentElement;
 
                 XmlNode xmlConfigXar = SystemConfig.SelectSingleNode("SAVE_DIR");
-                Global.SAVE_DIR = (string)xmlConfigXar.InnerText;
+                Global.SAVE_DIR = xmlConfigXar.InnerText;
 
                 xmlConfigXar = SystemConfig.SelectSingleNode("SNIFFE_CONTENT_M3U8");
                 // A flag is true only for the exact text "1". Values such as "true" or " 1" give
                 // false.
-                Global.SNIFFE_CONTENT_M3U8 = (string)xmlConfigXar.InnerText == "1" ? true : false;
+                Global.SNIFFE_CONTENT_M3U8 = xmlConfigXar.InnerText == "1";
 
-                Global.HasUrlM3u8 = (string)SystemConfig.SelectSingleNode("HasUrlM3u8").InnerText == "1" ? true : false;
-                Global.HasUrlMp4 = (string)SystemConfig.SelectSingleNode("HasUrlMp4").InnerText == "1" ? true : false;
-                Global.AUTORATEANDTIME = (string)SystemConfig.SelectSingleNode("AUTO_RATE_AND_TIME").InnerText == "1" ? true : false;
-                Global.FILTER_MP2T = (string)SystemConfig.SelectSingleNode("FILTER_MP2T").InnerText == "1" ? true : false;
+                Global.HasUrlM3u8 = SystemConfig.SelectSingleNode("HasUrlM3u8").InnerText == "1";
+                Global.HasUrlMp4 = SystemConfig.SelectSingleNode("HasUrlMp4").InnerText == "1";
+                Global.AUTORATEANDTIME = SystemConfig.SelectSingleNode("AUTO_RATE_AND_TIME").InnerText == "1";
+                Global.FILTER_MP2T = SystemConfig.SelectSingleNode("FILTER_MP2T").InnerText == "1";
 
                 xmlConfigXar = SystemConfig.SelectSingleNode("BASE64_KEY");
-                Global.BASE64_KEY = (string)xmlConfigXar.InnerText == "1" ? true : false;
+                Global.BASE64_KEY = xmlConfigXar.InnerText == "1";
 
                 xmlConfigXar = SystemConfig.SelectSingleNode("AUTO_DOWNLOAD");
-                Global.AUTODOWNLOAD = (string)xmlConfigXar.InnerText == "1" ? true : false;
+                Global.AUTODOWNLOAD = xmlConfigXar.InnerText == "1";
 
                 xmlConfigXar = SystemConfig.SelectSingleNode("TASKCOUNT");
-                Global.TASKCOUNT = Convert.ToInt32((string)xmlConfigXar.InnerText);
+                Global.TASKCOUNT = Convert.ToInt32(xmlConfigXar.InnerText);
 
                 xmlConfigXar = SystemConfig.SelectSingleNode("THREADCOUNT");
-                Global.THREADCOUNT = Convert.ToInt32((string)xmlConfigXar.InnerText);
+                Global.THREADCOUNT = Convert.ToInt32(xmlConfigXar.InnerText);
 
                 // Read last, so a file without HOST keeps all the other values.
-                Global.HOST = (string)SystemConfig.SelectSingleNode("HOST").InnerText;
+                Global.HOST = SystemConfig.SelectSingleNode("HOST").InnerText;
 
             }catch(Exception){
                 

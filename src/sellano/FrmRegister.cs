@@ -35,7 +35,7 @@ namespace sellano
 
         private void FrmRegister_Load(object sender, EventArgs e)
         {
-            lblMain.Text = Global.SoftName + (string)y.bs.dbk(7142);
+            lblMain.Text = Global.SoftName + y.bs.dbk(7142);
             // A nonzero proxy value hides the website link.
             if (Global.proxy != 0)
             {
@@ -67,18 +67,18 @@ namespace sellano
             // A password needs at least 7 characters and must match all three patterns. A
             // 6-character password is rejected before any pattern is tested.
             if (userPwd.Length <= 6
-                || !Regex.IsMatch(userPwd, (string)y.bs.dbk(3922))
-                || !Regex.IsMatch(userPwd, (string)y.bs.dbk(3936))
-                || !Regex.IsMatch(userPwd, (string)y.bs.dbk(3950)))
+                || !Regex.IsMatch(userPwd, y.bs.dbk(3922))
+                || !Regex.IsMatch(userPwd, y.bs.dbk(3936))
+                || !Regex.IsMatch(userPwd, y.bs.dbk(3950)))
             {
-                lblStatus.Text = (string)y.bs.dbk(3964);
+                lblStatus.Text = y.bs.dbk(3964);
                 return;
             }
             // This runs after the rule check, so a weak password that also mismatches shows only
             // the rule message.
             if (userPwd != rePwd)
             {
-                lblStatus.Text = (string)y.bs.dbk(7154);
+                lblStatus.Text = y.bs.dbk(7154);
                 return;
             }
 
@@ -91,23 +91,23 @@ namespace sellano
                 {
                     try
                     {
-                        string postData = string.Format((string)y.bs.dbk(24056), userName, userPwd, rName);
-                        string url = Global.HOST + (string)y.bs.dbk(24122);
+                        string postData = string.Format(y.bs.dbk(24056), userName, userPwd, rName);
+                        string url = Global.HOST + y.bs.dbk(24122);
                         HttpContext context = new HttpContext();
-                        HttpHelper.ExecuteWithCookie(context, (string)y.bs.dbk(7788), url, cookie, false, postData);
-                        string header = context.Response.Headers[(string)y.bs.dbk(24154)];
+                        HttpHelper.ExecuteWithCookie(context, y.bs.dbk(7788), url, cookie, false, postData);
+                        string header = context.Response.Headers[y.bs.dbk(24154)];
                         // Success is judged only by this response header. A missing or empty
                         // header shows the same text as a failed request.
                         if (string.IsNullOrEmpty(header))
                         {
                             if (lblStatus.InvokeRequired)
                             {
-                                lblStatus.Invoke(new Action(() => { lblStatus.Text = (string)y.bs.dbk(24174); }));
+                                lblStatus.Invoke(new Action(() => { lblStatus.Text = y.bs.dbk(24174); }));
                             }
                         }
                         else if (lblStatus.InvokeRequired)
                         {
-                            lblStatus.Invoke(new Action(() => { lblStatus.Text = (string)y.bs.dbk(24186); }));
+                            lblStatus.Invoke(new Action(() => { lblStatus.Text = y.bs.dbk(24186); }));
                         }
                     }
                     catch
@@ -116,7 +116,7 @@ namespace sellano
                         // failure text.
                         if (lblStatus.InvokeRequired)
                         {
-                            lblStatus.Invoke(new Action(() => { lblStatus.Text = (string)y.bs.dbk(24174); }));
+                            lblStatus.Invoke(new Action(() => { lblStatus.Text = y.bs.dbk(24174); }));
                         }
                     }
                 }
@@ -135,7 +135,7 @@ namespace sellano
 
         private void labFK_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start(Global.SiteURL + (string)y.bs.dbk(7172));
+            Process.Start(Global.SiteURL + y.bs.dbk(7172));
         }
 
         #region Windows 窗体设计器生成的代码
@@ -187,7 +187,7 @@ namespace sellano
             this.panel1.Controls.Add(this.lblMain);
             this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panel1.Location = new System.Drawing.Point(0, 0);
-            this.panel1.Name = (string)y.bs.dbk(3548);
+            this.panel1.Name = y.bs.dbk(3548);
             this.panel1.Size = new System.Drawing.Size(488, 387);
             this.panel1.TabIndex = 4;
             // 
@@ -198,17 +198,17 @@ namespace sellano
             this.panel2.Controls.Add(this.groupBox1);
             this.panel2.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.panel2.Location = new System.Drawing.Point(0, 111);
-            this.panel2.Name = (string)y.bs.dbk(3644);
+            this.panel2.Name = y.bs.dbk(3644);
             this.panel2.Size = new System.Drawing.Size(488, 276);
             this.panel2.TabIndex = 0;
             // 
             // btnLogin
             // 
             this.btnLogin.Location = new System.Drawing.Point(186, 242);
-            this.btnLogin.Name = (string)y.bs.dbk(7192);
+            this.btnLogin.Name = y.bs.dbk(7192);
             this.btnLogin.Size = new System.Drawing.Size(75, 23);
             this.btnLogin.TabIndex = 1;
-            this.btnLogin.Text = (string)y.bs.dbk(7210);
+            this.btnLogin.Text = y.bs.dbk(7210);
             this.btnLogin.UseVisualStyleBackColor = true;
             this.btnLogin.Click += new System.EventHandler(this.btnLogin_Click);
             // 
@@ -225,25 +225,25 @@ namespace sellano
             this.groupBox1.Controls.Add(this.txtUserName);
             this.groupBox1.Controls.Add(this.labTm);
             this.groupBox1.Location = new System.Drawing.Point(57, 26);
-            this.groupBox1.Name = (string)y.bs.dbk(1060);
+            this.groupBox1.Name = y.bs.dbk(1060);
             this.groupBox1.Size = new System.Drawing.Size(373, 210);
             this.groupBox1.TabIndex = 0;
             this.groupBox1.TabStop = false;
-            this.groupBox1.Text = (string)y.bs.dbk(7218);
+            this.groupBox1.Text = y.bs.dbk(7218);
             // 
             // lblStatus
             // 
             this.lblStatus.AutoSize = true;
             this.lblStatus.ForeColor = System.Drawing.Color.Red;
             this.lblStatus.Location = new System.Drawing.Point(24, 152);
-            this.lblStatus.Name = (string)y.bs.dbk(3660);
+            this.lblStatus.Name = y.bs.dbk(3660);
             this.lblStatus.Size = new System.Drawing.Size(0, 12);
             this.lblStatus.TabIndex = 2;
             // 
             // txtRName
             // 
             this.txtRName.Location = new System.Drawing.Point(77, 168);
-            this.txtRName.Name = (string)y.bs.dbk(7230);
+            this.txtRName.Name = y.bs.dbk(7230);
             this.txtRName.Size = new System.Drawing.Size(283, 22);
             this.txtRName.TabIndex = 4;
             // 
@@ -251,15 +251,15 @@ namespace sellano
             // 
             this.labRName.AutoSize = true;
             this.labRName.Location = new System.Drawing.Point(28, 172);
-            this.labRName.Name = (string)y.bs.dbk(3612);
+            this.labRName.Name = y.bs.dbk(3612);
             this.labRName.Size = new System.Drawing.Size(41, 12);
             this.labRName.TabIndex = 0;
-            this.labRName.Text = (string)y.bs.dbk(7250);
+            this.labRName.Text = y.bs.dbk(7250);
             // 
             // txtRePwd
             // 
             this.txtRePwd.Location = new System.Drawing.Point(77, 123);
-            this.txtRePwd.Name = (string)y.bs.dbk(7260);
+            this.txtRePwd.Name = y.bs.dbk(7260);
             this.txtRePwd.PasswordChar = '*';
             this.txtRePwd.Size = new System.Drawing.Size(283, 22);
             this.txtRePwd.TabIndex = 3;
@@ -268,15 +268,15 @@ namespace sellano
             // 
             this.labRePwd.AutoSize = true;
             this.labRePwd.Location = new System.Drawing.Point(17, 127);
-            this.labRePwd.Name = (string)y.bs.dbk(3596);
+            this.labRePwd.Name = y.bs.dbk(3596);
             this.labRePwd.Size = new System.Drawing.Size(53, 12);
             this.labRePwd.TabIndex = 0;
-            this.labRePwd.Text = (string)y.bs.dbk(7300);
+            this.labRePwd.Text = y.bs.dbk(7300);
             // 
             // txtUserPwd
             // 
             this.txtUserPwd.Location = new System.Drawing.Point(77, 80);
-            this.txtUserPwd.Name = (string)y.bs.dbk(3710);
+            this.txtUserPwd.Name = y.bs.dbk(3710);
             this.txtUserPwd.PasswordChar = '*';
             this.txtUserPwd.Size = new System.Drawing.Size(283, 22);
             this.txtUserPwd.TabIndex = 2;
@@ -285,15 +285,15 @@ namespace sellano
             // 
             this.labPwd.AutoSize = true;
             this.labPwd.Location = new System.Drawing.Point(17, 85);
-            this.labPwd.Name = (string)y.bs.dbk(1558);
+            this.labPwd.Name = y.bs.dbk(1558);
             this.labPwd.Size = new System.Drawing.Size(53, 12);
             this.labPwd.TabIndex = 0;
-            this.labPwd.Text = (string)y.bs.dbk(7312);
+            this.labPwd.Text = y.bs.dbk(7312);
             // 
             // txtUserName
             // 
             this.txtUserName.Location = new System.Drawing.Point(77, 34);
-            this.txtUserName.Name = (string)y.bs.dbk(7324);
+            this.txtUserName.Name = y.bs.dbk(7324);
             this.txtUserName.Size = new System.Drawing.Size(283, 22);
             this.txtUserName.TabIndex = 1;
             // 
@@ -301,31 +301,31 @@ namespace sellano
             // 
             this.labTm.AutoSize = true;
             this.labTm.Location = new System.Drawing.Point(17, 38);
-            this.labTm.Name = (string)y.bs.dbk(860);
+            this.labTm.Name = y.bs.dbk(860);
             this.labTm.Size = new System.Drawing.Size(53, 12);
             this.labTm.TabIndex = 0;
-            this.labTm.Text = (string)y.bs.dbk(7346);
+            this.labTm.Text = y.bs.dbk(7346);
             // 
             // lblMain
             // 
             this.lblMain.AutoSize = true;
-            this.lblMain.Font = new System.Drawing.Font((string)y.bs.dbk(776), 26.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+            this.lblMain.Font = new System.Drawing.Font(y.bs.dbk(776), 26.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.lblMain.ForeColor = System.Drawing.Color.White;
             this.lblMain.Location = new System.Drawing.Point(52, 27);
-            this.lblMain.Name = (string)y.bs.dbk(3842);
+            this.lblMain.Name = y.bs.dbk(3842);
             this.lblMain.Size = new System.Drawing.Size(400, 35);
             this.lblMain.TabIndex = 0;
-            this.lblMain.Text = (string)y.bs.dbk(7358);
+            this.lblMain.Text = y.bs.dbk(7358);
             // 
             // labFK
             // 
             this.labFK.AutoSize = true;
             this.labFK.Location = new System.Drawing.Point(271, 193);
-            this.labFK.Name = (string)y.bs.dbk(7384);
+            this.labFK.Name = y.bs.dbk(7384);
             this.labFK.Size = new System.Drawing.Size(89, 12);
             this.labFK.TabIndex = 5;
             this.labFK.TabStop = true;
-            this.labFK.Text = (string)y.bs.dbk(7404);
+            this.labFK.Text = y.bs.dbk(7404);
             this.labFK.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.labFK_LinkClicked);
             // 
             // FrmRegister
@@ -334,9 +334,9 @@ namespace sellano
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(488, 387);
             this.Controls.Add(this.panel1);
-            this.Icon = ((System.Drawing.Icon)(resources.GetObject((string)y.bs.dbk(3326))));
-            this.Name = (string)y.bs.dbk(7422);
-            this.Text = (string)y.bs.dbk(7218);
+            this.Icon = ((System.Drawing.Icon)(resources.GetObject(y.bs.dbk(3326))));
+            this.Name = y.bs.dbk(7422);
+            this.Text = y.bs.dbk(7218);
             this.panel1.ResumeLayout(false);
             this.panel1.PerformLayout();
             this.panel2.ResumeLayout(false);

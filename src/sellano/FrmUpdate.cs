@@ -23,7 +23,7 @@ namespace sellano
 
 		private static string GetString(int id)
 		{
-			return (string)global::y.bs.dbk(id);
+			return global::y.bs.dbk(id);
 		}
 
 		private void FrmUpdate_FormClosing(object sender, FormClosingEventArgs e)

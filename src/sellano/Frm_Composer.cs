@@ -200,10 +200,10 @@ namespace sellano
         {
             try
             {
-                string hostname = ((string)tbURL.Text.Trim());
-                string encoding = ((string)cbEncoding.Text.Trim());
-                string reqBody = (string)tbPostdata.Text.Trim();
-                string reqHeaders = (string)tbMapping.Text.Trim();
+                string hostname = tbURL.Text.Trim();
+                string encoding = cbEncoding.Text.Trim();
+                string reqBody = tbPostdata.Text.Trim();
+                string reqHeaders = tbMapping.Text.Trim();
                 //自定义发送内容，组装
                 string[] lines = reqHeaders.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
                 Dictionary<string, string> mapping = null;
@@ -367,7 +367,7 @@ namespace sellano
                 string url = Regex.Unescape(tbRetResult.Text);
                 url = Regex.Replace(url, y.bs.dbk(11948), "");
                 url = Regex.Replace(url, y.bs.dbk(11942), y.bs.dbk(11934));
-                tbRetResult.Text = (url);
+                tbRetResult.Text = url;
             }
             catch (ArgumentException)
             {

@@ -50,49 +50,49 @@ namespace sellano
                 XmlDeclaration xmldecl = doc.CreateXmlDeclaration("1.0", "utf-8", null);
                 doc.AppendChild(xmldecl);
 
-                XmlElement sy_root = (XmlElement)doc.CreateElement("config");
+                XmlElement sy_root = doc.CreateElement("config");
 
-                XmlElement save_dir = (XmlElement)doc.CreateElement("SAVE_DIR");
+                XmlElement save_dir = doc.CreateElement("SAVE_DIR");
                 save_dir.InnerText = Global.SAVE_DIR;
                 sy_root.AppendChild(save_dir);
 
-                XmlElement sy_node = (XmlElement)doc.CreateElement("SNIFFE_CONTENT_M3U8");
-                sy_node.InnerText = Global.SNIFFE_CONTENT_M3U8 == true ? "1" : "0";
+                XmlElement sy_node = doc.CreateElement("SNIFFE_CONTENT_M3U8");
+                sy_node.InnerText = Global.SNIFFE_CONTENT_M3U8 ? "1" : "0";
                 sy_root.AppendChild(sy_node);
 
-                XmlElement m3u8 = (XmlElement)doc.CreateElement("HasUrlM3u8");
-                m3u8.InnerText = Global.HasUrlM3u8 == true ? "1" : "0";
+                XmlElement m3u8 = doc.CreateElement("HasUrlM3u8");
+                m3u8.InnerText = Global.HasUrlM3u8 ? "1" : "0";
                 sy_root.AppendChild(m3u8);
 
-                XmlElement mp4 = (XmlElement)doc.CreateElement("HasUrlMp4");
-                mp4.InnerText = Global.HasUrlMp4 == true ? "1" : "0";
+                XmlElement mp4 = doc.CreateElement("HasUrlMp4");
+                mp4.InnerText = Global.HasUrlMp4 ? "1" : "0";
                 sy_root.AppendChild(mp4);
 
-                XmlElement ts = (XmlElement)doc.CreateElement("FILTER_MP2T");
-                ts.InnerText = Global.FILTER_MP2T == true ? "1" : "0";
+                XmlElement ts = doc.CreateElement("FILTER_MP2T");
+                ts.InnerText = Global.FILTER_MP2T ? "1" : "0";
                 sy_root.AppendChild(ts);
 
-                XmlElement autorateatandtime = (XmlElement)doc.CreateElement("AUTO_RATE_AND_TIME");
-                autorateatandtime.InnerText = Global.AUTORATEANDTIME == true ? "1" : "0";
+                XmlElement autorateatandtime = doc.CreateElement("AUTO_RATE_AND_TIME");
+                autorateatandtime.InnerText = Global.AUTORATEANDTIME ? "1" : "0";
                 sy_root.AppendChild(autorateatandtime);
 
-                XmlElement new_base64 = (XmlElement)doc.CreateElement("BASE64_KEY");
-                new_base64.InnerText = Global.BASE64_KEY == true ? "1" : "0";
+                XmlElement new_base64 = doc.CreateElement("BASE64_KEY");
+                new_base64.InnerText = Global.BASE64_KEY ? "1" : "0";
                 sy_root.AppendChild(new_base64);
 
-                XmlElement autypedl = (XmlElement)doc.CreateElement("AUTO_DOWNLOAD");
-                autypedl.InnerText = Global.AUTODOWNLOAD == true ? "1" : "0";
+                XmlElement autypedl = doc.CreateElement("AUTO_DOWNLOAD");
+                autypedl.InnerText = Global.AUTODOWNLOAD ? "1" : "0";
                 sy_root.AppendChild(autypedl);
 
-                XmlElement task_count = (XmlElement)doc.CreateElement("TASKCOUNT");
+                XmlElement task_count = doc.CreateElement("TASKCOUNT");
                 task_count.InnerText = Global.TASKCOUNT.ToString();
                 sy_root.AppendChild(task_count);
 
-                XmlElement threadcount = (XmlElement)doc.CreateElement("THREADCOUNT");
+                XmlElement threadcount = doc.CreateElement("THREADCOUNT");
                 threadcount.InnerText = Global.THREADCOUNT.ToString();
                 sy_root.AppendChild(threadcount);
 
-                XmlElement host = (XmlElement)doc.CreateElement("HOST");
+                XmlElement host = doc.CreateElement("HOST");
                 host.InnerText = Global.HOST;
                 sy_root.AppendChild(host);
 

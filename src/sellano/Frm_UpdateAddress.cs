@@ -36,7 +36,7 @@ namespace sellano
         /// </summary>
         private static string GetString(int id)
         {
-            return (string) y.bs.dbk(id);
+            return y.bs.dbk(id);
         }
 
         private void InitializeComponent()

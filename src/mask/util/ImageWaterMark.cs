@@ -25,7 +25,7 @@ namespace mask.util
 
 		private static string GetString(int id)
 		{
-			return (string)global::y.bs.dbk(id);
+			return global::y.bs.dbk(id);
 		}
 
 		private void SaveWaterMark(string text)
@@ -52,8 +52,8 @@ namespace mask.util
 				// Centres a 180x50 box, e.g. 400x300 gives left 110 and top 125.
 				int left = image.Width > textWidth ? (image.Width - textWidth) / 2 : 0;
 				int top = image.Height > 50 ? (image.Height - 50) / 2 : 0;
-				RectangleF layoutRectangle = new RectangleF((float)left, (float)top, (float)image.Width, (float)image.Height);
-				using (Font font = new Font(GetString(1008), (float)fontSize, FontStyle.Bold))
+				RectangleF layoutRectangle = new RectangleF(left, top, image.Width, image.Height);
+				using (Font font = new Font(GetString(1008), fontSize, FontStyle.Bold))
 				using (Brush brush = new SolidBrush(Color.White))
 				{
 					graphics.DrawString(text, font, brush, layoutRectangle);

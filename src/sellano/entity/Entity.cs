@@ -332,7 +332,7 @@ namespace sellano.entity
 				{
 					if (this.Type == EntityEnum.VIDEO)
 					{
-						text = (bs.dbk(88) as string);
+						text = bs.dbk(88);
 					}
 					else
 					{
