@@ -51,20 +51,18 @@ namespace sellano
 			// Stop the proxy before exiting, because Environment.Exit skips normal shutdown code
 			// and FiddlerCore would not get a chance to undo its proxy setup.
 			FiddlerApplication.Shutdown();
-			string text = Application.StartupPath;
-			string text3 = Path.Combine(text, "unzip.exe");
-			if (!File.Exists(text3))
+			string unzipPath = Path.Combine(Application.StartupPath, "unzip.exe");
+			if (!File.Exists(unzipPath))
 			{
 				// Without the helper nothing is started; the process just quits.
 				MessageBox.Show("缺少解压程序，请重新更新");
 				Environment.Exit(0);
 				return;
 			}
-			string executablePath = Application.ExecutablePath;
-			string fileName = Path.GetFileName(executablePath);
+			string fileName = Path.GetFileName(Application.ExecutablePath);
 			string url = string.Format("http://{0}", Global.HOST);
 			string arguments = string.Format("{0} {1}", fileName, url);
-			Process.Start(text3, arguments);
+			Process.Start(unzipPath, arguments);
 			// Exit at once without waiting for the helper.
 			Environment.Exit(0);
 		}

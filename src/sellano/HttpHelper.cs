@@ -53,11 +53,9 @@ namespace sellano
                 ServicePointManager.DefaultConnectionLimit = 1000;
                 try
                 {
-                    // Flags are OR-ed as raw numbers and cast. If the runtime rejects the value,
-                    // the catch installs the certificate callback instead.
-                    int protocols = 192 | 768 | 3072;
-                    ServicePointManager.SecurityProtocol = (SecurityProtocolType)protocols;
-                    ServicePointManager.SecurityProtocol = (SecurityProtocolType)protocols;
+                    // If the runtime rejects these protocols, the catch installs the certificate
+                    // callback instead.
+                    ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
                 }
                 catch
                 {

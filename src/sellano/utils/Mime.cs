@@ -158,9 +158,7 @@ namespace sellano.utils
 
         public static string GetUrlExtension(string url)
         {
-            string extension = "";
-            extension = Path.GetExtension(new Uri(url).AbsolutePath);
-            return extension;
+            return Path.GetExtension(new Uri(url).AbsolutePath);
         }
 
         /// <summary>
