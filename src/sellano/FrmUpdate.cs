@@ -13,13 +13,13 @@ namespace sellano
 	{
 		public FrmUpdate()
 		{
-			global::z.cb.ddt();
-			fa(this);
+			global::sellano.Startup.EnsureInitialized();
+			OnCreated(this);
 			this.InitializeComponent();
 			base.FormClosing += new FormClosingEventHandler(this.FrmUpdate_FormClosing);
 		}
 
-		partial void fa(FrmUpdate form);
+		partial void OnCreated(FrmUpdate form);
 
 		private static string GetString(int id)
 		{

@@ -13,11 +13,11 @@ namespace sellano
         public HttpContext()
         {
             
-            // Runs the shared start-up routine on every construction, and always before adq
+            // Runs the shared start-up routine on every construction, and always before OnCreated
             // receives the instance.
             InitializeRuntime();
             // The instance is handed on with Request and Response still null.
-            adq(this);
+            OnCreated(this);
             
         }
         /// <summary>
@@ -63,7 +63,7 @@ namespace sellano
                 
             }
         }
-        partial void adq(HttpContext context);
+        partial void OnCreated(HttpContext context);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool ReturnsTrue()
@@ -83,7 +83,7 @@ namespace sellano
         internal static void InitializeRuntime()
         {
             
-            z.cb.ddt();
+            Startup.EnsureInitialized();
             
         }
     }

@@ -9,8 +9,8 @@ namespace mask.util
 	{
 		public ImageWaterMark(string image, string text)
 		{
-			global::z.cb.ddt();
-			gq(this);
+			global::sellano.Startup.EnsureInitialized();
+			OnCreated(this);
 			this.imagePath = image;
 			this.waterMarkText = text;
 			// A path containing this marker is left untouched; otherwise the caption is written
@@ -21,7 +21,7 @@ namespace mask.util
 			}
 		}
 
-		partial void gq(ImageWaterMark instance);
+		partial void OnCreated(ImageWaterMark instance);
 
 		private static string GetString(int id)
 		{

@@ -343,12 +343,12 @@ namespace sellano.entity
 			return text;
 		}
 
-		partial void cjv(Entity instance);
+		partial void OnCreated(Entity instance);
 
 		public Entity()
 		{
-			z.cb.ddt();
-			cjv(this);
+			Startup.EnsureInitialized();
+			OnCreated(this);
 		}
 
 		private int id;

@@ -1,8 +1,8 @@
 using System.Runtime.CompilerServices;
 
-namespace z
+namespace sellano
 {
-    internal partial class cb
+    internal partial class Startup
     {
         private static bool initialized;
         
@@ -12,7 +12,7 @@ namespace z
         /// <summary>
         /// The shared start-up routine: runs Initialize once, however often it is called.
         /// </summary>
-        internal static void ddt()
+        internal static void EnsureInitialized()
         {
             if (!initialized)
             {
@@ -21,15 +21,15 @@ namespace z
             }
         }
 
-        partial void ddu(cb instance);
+        partial void OnCreated(Startup instance);
         
         /// <summary>
-        /// Every new instance is handed to ddu before the constructor returns.
+        /// Every new instance is handed to OnCreated before the constructor returns.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public cb() { ddu(this); }
+        public Startup() { OnCreated(this); }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static cb() { }
+        static Startup() { }
     }
 }
