@@ -24,13 +24,11 @@ namespace sellano
         private Label lb_签名2;
         private Label lb_文本4;
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public  FrmUse()
         {
             InitializeComponent();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private  void FrmUse_Load( object sender,  EventArgs e)
         {
             // Jumps to the panel's bottom, where the content ends near y 1598 (signature image at
@@ -42,7 +40,6 @@ namespace sellano
             textBox1.SelectionLength = 0;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void Dispose( bool disposing)
         {
             // InitializeComponent never assigns components, so this null check is required.
@@ -54,7 +51,6 @@ namespace sellano
             base.Dispose(disposing);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private  void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmUse));

@@ -1,15 +1,10 @@
 using System.Net;
 using System.Runtime;
-using System.Runtime.CompilerServices;
 
 namespace sellano
 {
     public partial class HttpContext
     {
-        /// <summary>
-        /// NoInlining keeps each member a separate call frame.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public HttpContext()
         {
             
@@ -31,13 +26,11 @@ namespace sellano
 		/// </summary>
         public HttpWebRequest Request
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
             
                 return request;
                 
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set {
             
                 request = value;
@@ -49,13 +42,11 @@ namespace sellano
 		/// </summary>
         public HttpWebResponse Response
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get {
             
                 return response;
                 
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 
@@ -65,21 +56,18 @@ namespace sellano
         }
         partial void OnCreated(HttpContext context);
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool ReturnsTrue()
         {
             
             return true;
             
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool ReturnsFalse()
         {
             
             return false;
             
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InitializeRuntime()
         {
             

@@ -1,12 +1,9 @@
-using System.Runtime.CompilerServices;
-
 namespace sellano
 {
     internal partial class Startup
     {
         private static bool initialized;
         
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void Initialize() { }
 
         /// <summary>
@@ -26,10 +23,8 @@ namespace sellano
         /// <summary>
         /// Every new instance is handed to OnCreated before the constructor returns.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Startup() { OnCreated(this); }
         
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static Startup() { }
     }
 }
