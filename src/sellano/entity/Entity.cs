@@ -13,11 +13,11 @@ namespace sellano.entity
 		/// <summary>
 		/// Does nothing when no listener is attached.
 		/// </summary>
-		private void OnPropertyChanged(string o)
+		private void OnPropertyChanged(string propertyName)
 		{
 			if (this.PropertyChanged != null)
 			{
-				this.PropertyChanged(this, new PropertyChangedEventArgs(o));
+				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
 			}
 		}
 
@@ -49,11 +49,11 @@ namespace sellano.entity
 		{
 			get
 			{
-				return this.sn;
+				return this.name;
 			}
 			set
 			{
-				this.sn = value;
+				this.name = value;
 				// Only setters that call OnPropertyChanged refresh a bound view, and they notify
 				// even when the value is unchanged.
 				this.OnPropertyChanged(bs.dbk(3410));
@@ -138,11 +138,11 @@ namespace sellano.entity
 		{
 			get
 			{
-				return this.foramtTimespan;
+				return this.formatTime;
 			}
 			set
 			{
-				this.foramtTimespan = value;
+				this.formatTime = value;
 				this.OnPropertyChanged(bs.dbk(6688));
 			}
 		}
@@ -238,11 +238,11 @@ namespace sellano.entity
 		{
 			get
 			{
-				return this.vidoWidth;
+				return this.videoWidth;
 			}
 			set
 			{
-				this.vidoWidth = value;
+				this.videoWidth = value;
 			}
 		}
 
@@ -250,11 +250,11 @@ namespace sellano.entity
 		{
 			get
 			{
-				return this.vidoHeight;
+				return this.videoHeight;
 			}
 			set
 			{
-				this.vidoHeight = value;
+				this.videoHeight = value;
 			}
 		}
 
@@ -353,9 +353,9 @@ namespace sellano.entity
 
 		private int id;
 
-		private string sn;
+		private string name;
 
-		private string foramtTimespan;
+		private string formatTime;
 
 		private string progress;
 
@@ -379,9 +379,9 @@ namespace sellano.entity
 
 		private EntityEnum type;
 
-		private int vidoWidth;
+		private int videoWidth;
 
-		private int vidoHeight;
+		private int videoHeight;
 
 		private string audioFormat;
 
