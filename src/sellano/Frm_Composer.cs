@@ -30,7 +30,7 @@ namespace sellano
         private System.Windows.Forms.TextBox tbMapping;
         private System.Windows.Forms.Button btnSubmit;
         private System.Windows.Forms.TextBox tbURL;
-        private System.Windows.Forms.ComboBox cbEncoding;
+        private System.Windows.Forms.ComboBox cbMethod;
         private System.Windows.Forms.PictureBox picClose;
         private System.Windows.Forms.ContextMenuStrip cmsResult;
         private System.Windows.Forms.ToolStripMenuItem tsmiRestore;
@@ -112,14 +112,14 @@ namespace sellano
                 tbPostdata.ShortcutsEnabled = false;
                 tbRetResult.ShortcutsEnabled = false;
             }
-            // This is subscribed before handel runs. Setting the method text there can select a
+            // This is subscribed before ShowEntity runs. Setting the method text there can select a
             // list item and fire this handler, so the body box state follows the loaded method.
-            cbEncoding.SelectedIndexChanged += new EventHandler(btnEncodingChange);
+            cbMethod.SelectedIndexChanged += new EventHandler(cbMethod_SelectedIndexChanged);
 
-            handel();
+            ShowEntity();
         }
 
-        void handel()
+        void ShowEntity()
         {
             try
             {
@@ -134,7 +134,7 @@ namespace sellano
 
                         tbRetResult.Invoke(new Action(delegate
                         {
-                            cbEncoding.Text = entity.Method;
+                            cbMethod.Text = entity.Method;
                             tbURL.Text = entity.URL;
 
                             StringBuilder sb = new StringBuilder();
@@ -178,10 +178,10 @@ namespace sellano
             }
         }
 
-        private void btnEncodingChange(object sender, EventArgs e)
+        private void cbMethod_SelectedIndexChanged(object sender, EventArgs e)
         {
             // The body box is enabled only for this one method value.
-            if (cbEncoding.Text.Trim() == y.bs.dbk(7788))
+            if (cbMethod.Text.Trim() == y.bs.dbk(7788))
             {
                 tbPostdata.Enabled = true;
             }
@@ -200,8 +200,8 @@ namespace sellano
         {
             try
             {
-                string hostname = tbURL.Text.Trim();
-                string encoding = cbEncoding.Text.Trim();
+                string url = tbURL.Text.Trim();
+                string method = cbMethod.Text.Trim();
                 string reqBody = tbPostdata.Text.Trim();
                 string reqHeaders = tbMapping.Text.Trim();
                 //自定义发送内容，组装
@@ -233,12 +233,12 @@ namespace sellano
                 }
                 // Checks run after the headers are parsed. An empty address or method shows a
                 // message and sends nothing.
-                if (string.IsNullOrEmpty(hostname))
+                if (string.IsNullOrEmpty(url))
                 {
                     MessageBox.Show(y.bs.dbk(11868));
                     return;
                 }
-                if (string.IsNullOrEmpty(encoding))
+                if (string.IsNullOrEmpty(method))
                 {
                     MessageBox.Show(y.bs.dbk(11884));
                     return;
@@ -246,8 +246,8 @@ namespace sellano
                 //模拟发送请求
                 {
                     sellano.entity.Entity requestEntity = new sellano.entity.Entity();
-                    requestEntity.URL = hostname;
-                    requestEntity.Method = encoding;
+                    requestEntity.URL = url;
+                    requestEntity.Method = method;
                     // The body box text is always sent as UTF-8, even when the box is disabled.
                     requestEntity.PostData = Encoding.UTF8.GetBytes(reqBody);
                     requestEntity.Headers = mapping;
@@ -263,32 +263,32 @@ namespace sellano
                                 sellano.entity.Entity entity = (sellano.entity.Entity)evt.Argument;
 
                                 HttpHelper.Execute(ctx, entity.Method, entity.URL, entity.Headers, Encoding.UTF8.GetString(entity.PostData), true);
-                                string _key = ctx.Response.Headers[y.bs.dbk(11906)];
-                                string _val = ctx.Response.Headers[y.bs.dbk(3454)];
+                                string contentType = ctx.Response.Headers[y.bs.dbk(11906)];
+                                string contentLength = ctx.Response.Headers[y.bs.dbk(3454)];
                                 // -1 stands for a missing header and never reaches the size limit.
                                 // In that case only the type check decides.
-                                long _size = -1;
-                                if (!string.IsNullOrEmpty(_key))
+                                long size = -1;
+                                if (!string.IsNullOrEmpty(contentType))
                                 {
                                     // The value is lowercased and cut at the first ';' before
                                     // Mime.IsVideo sees it. For example, "Video/MP4; x=1" becomes
                                     // "video/mp4".
-                                    _key = _key.ToLower();
-                                    string[] arrs = _key.Split(';');
-                                    _key = arrs[0];
+                                    contentType = contentType.ToLower();
+                                    string[] arrs = contentType.Split(';');
+                                    contentType = arrs[0];
                                 }
-                                if (!string.IsNullOrEmpty(_val))
+                                if (!string.IsNullOrEmpty(contentLength))
                                 {
                                     // Convert.ToInt64 throws on non-numeric text. The catch below
                                     // takes it, and the result box keeps its old text.
-                                    _size = Convert.ToInt64(_val);
+                                    size = Convert.ToInt64(contentLength);
                                 }
                                 // Responses with a video type, or of 5242880 bytes (5 × 1024 ×
                                 // 1024) or more, are not read. Only the notice text is shown for
                                 // them.
-                                if (Mime.IsVideo(_key) || _size >= 5242880)
+                                if (Mime.IsVideo(contentType) || size >= 5242880)
                                 {
-                                    this.tbRetResult.Invoke(new Action(goNohtaction));
+                                    this.tbRetResult.Invoke(new Action(ShowNoContent));
                                 }
                                 else
                                 {
@@ -334,12 +334,12 @@ namespace sellano
             }
         }
 
-        private void goNohtaction()
+        private void ShowNoContent()
         {
             tbRetResult.Text = y.bs.dbk(12708);
         }
 
-        private void btnPowerClick(object sender, EventArgs e)
+        private void tsmiCopy_Click(object sender, EventArgs e)
         {
 
             // Users without a level get Global.NO_POWER on the clipboard instead of the selection.
@@ -360,7 +360,7 @@ namespace sellano
             }
         }
 
-        private void btnPowerUndo(object sender, EventArgs e)
+        private void tsmiUnescape_Click(object sender, EventArgs e)
         {
             try
             {
@@ -374,12 +374,12 @@ namespace sellano
                 // Text with an escape that Unescape rejects stays as it is.
             }
         }
-        private void btnPowerRedo(object sender, EventArgs e)
+        private void tsmiRestore_Click(object sender, EventArgs e)
         {
             tbRetResult.Text = entityResponse;
         }
 
-        private void btnContentRead(object sender, EventArgs e)
+        private void btnRead_Click(object sender, EventArgs e)
         {
             try
             {
@@ -411,7 +411,7 @@ namespace sellano
             }
         }
 
-        private void btnSelect(object sender, EventArgs e)
+        private void rbRule_Click(object sender, EventArgs e)
         {
             RadioButton rb = (RadioButton)sender;
             // Buttons are told apart by the Name set in InitializeComponent. rbCustom matches
@@ -460,7 +460,7 @@ namespace sellano
             this.tbMapping = new System.Windows.Forms.TextBox();
             this.btnSubmit = new System.Windows.Forms.Button();
             this.tbURL = new System.Windows.Forms.TextBox();
-            this.cbEncoding = new System.Windows.Forms.ComboBox();
+            this.cbMethod = new System.Windows.Forms.ComboBox();
             this.plMain.SuspendLayout();
             this.cmsResult.SuspendLayout();
             this.gbRule.SuspendLayout();
@@ -481,7 +481,7 @@ namespace sellano
             this.plMain.Controls.Add(this.tbMapping);
             this.plMain.Controls.Add(this.btnSubmit);
             this.plMain.Controls.Add(this.tbURL);
-            this.plMain.Controls.Add(this.cbEncoding);
+            this.plMain.Controls.Add(this.cbMethod);
             this.plMain.Dock = System.Windows.Forms.DockStyle.Fill;
             this.plMain.Location = new System.Drawing.Point(0, 0);
             this.plMain.Name = y.bs.dbk(2916);
@@ -513,21 +513,21 @@ namespace sellano
             this.tsmiCopy.Name = y.bs.dbk(12260);
             this.tsmiCopy.Size = new System.Drawing.Size(152, 22);
             this.tsmiCopy.Text = y.bs.dbk(12280);
-            this.tsmiCopy.Click += new System.EventHandler(this.btnPowerClick);
+            this.tsmiCopy.Click += new System.EventHandler(this.tsmiCopy_Click);
             // 
             // tsmiUnescape
             // 
             this.tsmiUnescape.Name = y.bs.dbk(12296);
             this.tsmiUnescape.Size = new System.Drawing.Size(152, 22);
             this.tsmiUnescape.Text = y.bs.dbk(12324);
-            this.tsmiUnescape.Click += new System.EventHandler(this.btnPowerUndo);
+            this.tsmiUnescape.Click += new System.EventHandler(this.tsmiUnescape_Click);
             // 
             // tsmiRestore
             // 
             this.tsmiRestore.Name = y.bs.dbk(12338);
             this.tsmiRestore.Size = new System.Drawing.Size(152, 22);
             this.tsmiRestore.Text = y.bs.dbk(12360);
-            this.tsmiRestore.Click += new System.EventHandler(this.btnPowerRedo);
+            this.tsmiRestore.Click += new System.EventHandler(this.tsmiRestore_Click);
             // 
             // gbRule
             // 
@@ -553,7 +553,7 @@ namespace sellano
             this.rbCustom.TabStop = true;
             this.rbCustom.Text = y.bs.dbk(12396);
             this.rbCustom.UseVisualStyleBackColor = true;
-            this.rbCustom.Click += new System.EventHandler(this.btnSelect);
+            this.rbCustom.Click += new System.EventHandler(this.rbRule_Click);
             // 
             // rbRule2
             // 
@@ -565,7 +565,7 @@ namespace sellano
             this.rbRule2.TabStop = true;
             this.rbRule2.Text = y.bs.dbk(12414);
             this.rbRule2.UseVisualStyleBackColor = true;
-            this.rbRule2.Click += new System.EventHandler(this.btnSelect);
+            this.rbRule2.Click += new System.EventHandler(this.rbRule_Click);
             // 
             // rbRule1
             // 
@@ -577,7 +577,7 @@ namespace sellano
             this.rbRule1.TabStop = true;
             this.rbRule1.Text = y.bs.dbk(12430);
             this.rbRule1.UseVisualStyleBackColor = true;
-            this.rbRule1.Click += new System.EventHandler(this.btnSelect);
+            this.rbRule1.Click += new System.EventHandler(this.rbRule_Click);
             // 
             // btnRead
             // 
@@ -587,7 +587,7 @@ namespace sellano
             this.btnRead.TabIndex = 4;
             this.btnRead.Text = y.bs.dbk(12462);
             this.btnRead.UseVisualStyleBackColor = true;
-            this.btnRead.Click += new System.EventHandler(this.btnContentRead);
+            this.btnRead.Click += new System.EventHandler(this.btnRead_Click);
             // 
             // tbRule
             // 
@@ -675,16 +675,16 @@ namespace sellano
             this.tbURL.Size = new System.Drawing.Size(573, 22);
             this.tbURL.TabIndex = 51;
             // 
-            // cbEncoding
+            // cbMethod
             // 
-            this.cbEncoding.FormattingEnabled = true;
-            this.cbEncoding.Items.AddRange(new object[] {
+            this.cbMethod.FormattingEnabled = true;
+            this.cbMethod.Items.AddRange(new object[] {
             y.bs.dbk(3444),
             y.bs.dbk(7788)});
-            this.cbEncoding.Location = new System.Drawing.Point(7, 42);
-            this.cbEncoding.Name = y.bs.dbk(12622);
-            this.cbEncoding.Size = new System.Drawing.Size(84, 20);
-            this.cbEncoding.TabIndex = 50;
+            this.cbMethod.Location = new System.Drawing.Point(7, 42);
+            this.cbMethod.Name = y.bs.dbk(12622);
+            this.cbMethod.Size = new System.Drawing.Size(84, 20);
+            this.cbMethod.TabIndex = 50;
             // 
             // Frm_Composer
             // 
