@@ -145,7 +145,7 @@ namespace sellano
             this.btn_Login.TabIndex = 5;
             this.btn_Login.Text = "登陆";
             this.btn_Login.UseVisualStyleBackColor = true;
-            this.btn_Login.Click += new System.EventHandler(this.LogOut);
+            this.btn_Login.Click += new System.EventHandler(this.btn_Login_Click);
             // 
             // tb_token
             // 
@@ -163,7 +163,7 @@ namespace sellano
             this.lb_ChangeToken.Size = new System.Drawing.Size(53, 12);
             this.lb_ChangeToken.TabIndex = 3;
             this.lb_ChangeToken.Text = "更换账号";
-            this.lb_ChangeToken.Click += new System.EventHandler(this.Frm_User_Reload);
+            this.lb_ChangeToken.Click += new System.EventHandler(this.lb_ChangeToken_Click);
             // 
             // lb_token
             // 

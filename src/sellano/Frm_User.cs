@@ -21,20 +21,20 @@ namespace sellano
             lb_NickName.Text = Global.SoftName + "用户信息";
             tb_token.Visible = false;
             btn_Login.Visible = false;
-            List<Label> Labs = new List<Label> { lb_token, lb_UserClass, lb_UserText1, lb_UserTel, lb_UserIdCard, lb_UserText2 };
-            for (int i = 0; i < Labs.Count; i++)
+            List<Label> labels = new List<Label> { lb_token, lb_UserClass, lb_UserText1, lb_UserTel, lb_UserIdCard, lb_UserText2 };
+            for (int i = 0; i < labels.Count; i++)
             {
-                Labs[i].Text = Global.User.Details[i];
+                labels[i].Text = Global.User.Details[i];
             }
         }
 
-        private void Frm_User_Reload(object o, EventArgs e)
+        private void lb_ChangeToken_Click(object o, EventArgs e)
         {
             tb_token.Visible = true;
             btn_Login.Visible = true;
         }
 
-        private void LogOut(object o , EventArgs e)
+        private void btn_Login_Click(object o , EventArgs e)
         {
             lb_error.Text = "";
             string userToken = Global.User.Token;
@@ -49,9 +49,9 @@ namespace sellano
                 Thread thread = new Thread(() =>
                 {
                     string postData = string.Format("token={0}&userToken={1}", newToken, userToken);
-                    string UrlAqurl = Global.HOST + "/Account/Token";
+                    string url = Global.HOST + "/Account/Token";
                     HttpContext http = new HttpContext();
-                    HttpHelper.ExecuteWithCookie(http, "POST", UrlAqurl, null, false, postData);
+                    HttpHelper.ExecuteWithCookie(http, "POST", url, null, false, postData);
                     // A failed request leaves no response, and reading it throws; the failure is
                     // shown instead of the reply.
                     string html;

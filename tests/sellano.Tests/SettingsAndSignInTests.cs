@@ -115,7 +115,7 @@ namespace sellano.Tests
                 foreach (string host in new[] { server.Root, "http://127.0.0.1:9" })
                 {
                     Global.HOST = host;
-                    Call(form, "LogOut", button, EventArgs.Empty);
+                    Call(form, "btn_Login_Click", button, EventArgs.Empty);
                     WaitFor(() =>
                     {
                         Application.DoEvents();
