@@ -803,35 +803,35 @@ namespace sellano
                 // not the executable's folder. The same applies to "None.dat".
                 xd.Load("config.xml");
 
-                XmlElement SystemConfig = xd.DocumentElement;
+                XmlElement config = xd.DocumentElement;
 
-                XmlNode xmlConfigXar = SystemConfig.SelectSingleNode("SAVE_DIR");
-                Global.SAVE_DIR = xmlConfigXar.InnerText;
+                XmlNode node = config.SelectSingleNode("SAVE_DIR");
+                Global.SAVE_DIR = node.InnerText;
 
-                xmlConfigXar = SystemConfig.SelectSingleNode("SNIFFE_CONTENT_M3U8");
+                node = config.SelectSingleNode("SNIFFE_CONTENT_M3U8");
                 // A flag is true only for the exact text "1". Values such as "true" or " 1" give
                 // false.
-                Global.SNIFFE_CONTENT_M3U8 = xmlConfigXar.InnerText == "1";
+                Global.SNIFFE_CONTENT_M3U8 = node.InnerText == "1";
 
-                Global.HasUrlM3u8 = SystemConfig.SelectSingleNode("HasUrlM3u8").InnerText == "1";
-                Global.HasUrlMp4 = SystemConfig.SelectSingleNode("HasUrlMp4").InnerText == "1";
-                Global.AUTORATEANDTIME = SystemConfig.SelectSingleNode("AUTO_RATE_AND_TIME").InnerText == "1";
-                Global.FILTER_MP2T = SystemConfig.SelectSingleNode("FILTER_MP2T").InnerText == "1";
+                Global.HasUrlM3u8 = config.SelectSingleNode("HasUrlM3u8").InnerText == "1";
+                Global.HasUrlMp4 = config.SelectSingleNode("HasUrlMp4").InnerText == "1";
+                Global.AUTORATEANDTIME = config.SelectSingleNode("AUTO_RATE_AND_TIME").InnerText == "1";
+                Global.FILTER_MP2T = config.SelectSingleNode("FILTER_MP2T").InnerText == "1";
 
-                xmlConfigXar = SystemConfig.SelectSingleNode("BASE64_KEY");
-                Global.BASE64_KEY = xmlConfigXar.InnerText == "1";
+                node = config.SelectSingleNode("BASE64_KEY");
+                Global.BASE64_KEY = node.InnerText == "1";
 
-                xmlConfigXar = SystemConfig.SelectSingleNode("AUTO_DOWNLOAD");
-                Global.AUTODOWNLOAD = xmlConfigXar.InnerText == "1";
+                node = config.SelectSingleNode("AUTO_DOWNLOAD");
+                Global.AUTODOWNLOAD = node.InnerText == "1";
 
-                xmlConfigXar = SystemConfig.SelectSingleNode("TASKCOUNT");
-                Global.TASKCOUNT = Convert.ToInt32(xmlConfigXar.InnerText);
+                node = config.SelectSingleNode("TASKCOUNT");
+                Global.TASKCOUNT = Convert.ToInt32(node.InnerText);
 
-                xmlConfigXar = SystemConfig.SelectSingleNode("THREADCOUNT");
-                Global.THREADCOUNT = Convert.ToInt32(xmlConfigXar.InnerText);
+                node = config.SelectSingleNode("THREADCOUNT");
+                Global.THREADCOUNT = Convert.ToInt32(node.InnerText);
 
                 // Read last, so a file without HOST keeps all the other values.
-                Global.HOST = SystemConfig.SelectSingleNode("HOST").InnerText;
+                Global.HOST = config.SelectSingleNode("HOST").InnerText;
 
             }catch(Exception){
                 

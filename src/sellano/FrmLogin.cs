@@ -75,18 +75,18 @@ namespace sellano
                 var pwd = this.txt_password.Text;
                 string postData = string.Format(Global.Postdate, Uri.EscapeDataString(usr), Uri.EscapeDataString(pwd));
 
-                var surl = Global.HOST + "/user/login";
+                var url = Global.HOST + "/user/login";
                 HttpContext context = new HttpContext();
-                HttpHelper.ExecuteWithCookie(context, "POST", surl, cookie, true, postData);
+                HttpHelper.ExecuteWithCookie(context, "POST", url, cookie, true, postData);
                 using (System.IO.StreamReader reader = new System.IO.StreamReader(context.Response.GetResponseStream(), System.Text.Encoding.UTF8))
                 {
-                    var ss = reader.ReadToEnd();
+                    var result = reader.ReadToEnd();
                     var pattern = "\"details\":\"(.*?)\"";
-                    var details = Regex.Match(ss, pattern).Groups[1].Value.Split(',');
+                    var details = Regex.Match(result, pattern).Groups[1].Value.Split(',');
                     pattern = "\"token\":\"(.*?)\"";
-                    Global.User.Token = Regex.Match(ss, pattern).Groups[1].Value;
+                    Global.User.Token = Regex.Match(result, pattern).Groups[1].Value;
                     pattern = "\"level\":\"(.*?)\"";
-                    var userLevel = Regex.Match(ss, pattern).Groups[1].Value;
+                    var userLevel = Regex.Match(result, pattern).Groups[1].Value;
                     Global.User.Level = Convert.ToInt16(userLevel);
                     if (!string.IsNullOrEmpty(Global.User.Token))
                     {
@@ -162,9 +162,9 @@ namespace sellano
                 var pwd = this.txt_password.Text;
                 string postData = string.Format(Global.Postdate, Uri.EscapeDataString(usr), Uri.EscapeDataString(pwd));
 
-                var surl = Global.HOST + "/home/login";
+                var url = Global.HOST + "/home/login";
                 HttpContext context = new HttpContext();
-                HttpHelper.ExecuteWithCookie(context, "POST", surl, cookie, true, postData);
+                HttpHelper.ExecuteWithCookie(context, "POST", url, cookie, true, postData);
                 string cookieString = cookie.GetCookieHeader(new Uri(Global.HOST));
                 if (!string.IsNullOrEmpty(cookieString) && cookieString.Contains("email") && cookieString.Contains("ajkUserName"))
                 {
@@ -189,14 +189,14 @@ namespace sellano
                         Global.User.Level = 0;
                         return;
                     }
-                    using (StreamReader reader1 = new StreamReader(context.Response.GetResponseStream(), System.Text.Encoding.UTF8))
+                    using (StreamReader reader = new StreamReader(context.Response.GetResponseStream(), System.Text.Encoding.UTF8))
                     {
-                        string ss4 = reader1.ReadToEnd();
+                        string html = reader.ReadToEnd();
 
                         var re = new Regex("Id=\"(.*?)\",");
-                        var matchs = re.Matches(ss4);
+                        var matches = re.Matches(html);
                         Global.User.Details = new List<string>();
-                        foreach (Match m in matchs)
+                        foreach (Match m in matches)
                         {
                             Global.User.Details.Add(m.Groups[1].Value);
                         }

@@ -9,12 +9,12 @@ namespace sellano
         public Frm_Sniffer()
         {
             InitializeComponent();
-            Load += new EventHandler(Frm_Set_Load);
+            Load += new EventHandler(Frm_Sniffer_Load);
         }
         /// <summary>
         /// 参数设置在启动窗口时，载入
         /// </summary>
-        void Frm_Set_Load(object o, EventArgs e)
+        void Frm_Sniffer_Load(object o, EventArgs e)
         {
             #region 加载配置参数
             // Assigning Checked fires CheckedChanged when it differs from the designer default, so
@@ -50,54 +50,54 @@ namespace sellano
                 XmlDeclaration xmldecl = doc.CreateXmlDeclaration("1.0", "utf-8", null);
                 doc.AppendChild(xmldecl);
 
-                XmlElement sy_root = doc.CreateElement("config");
+                XmlElement root = doc.CreateElement("config");
 
                 XmlElement save_dir = doc.CreateElement("SAVE_DIR");
                 save_dir.InnerText = Global.SAVE_DIR;
-                sy_root.AppendChild(save_dir);
+                root.AppendChild(save_dir);
 
-                XmlElement sy_node = doc.CreateElement("SNIFFE_CONTENT_M3U8");
-                sy_node.InnerText = Global.SNIFFE_CONTENT_M3U8 ? "1" : "0";
-                sy_root.AppendChild(sy_node);
+                XmlElement contentM3u8 = doc.CreateElement("SNIFFE_CONTENT_M3U8");
+                contentM3u8.InnerText = Global.SNIFFE_CONTENT_M3U8 ? "1" : "0";
+                root.AppendChild(contentM3u8);
 
                 XmlElement m3u8 = doc.CreateElement("HasUrlM3u8");
                 m3u8.InnerText = Global.HasUrlM3u8 ? "1" : "0";
-                sy_root.AppendChild(m3u8);
+                root.AppendChild(m3u8);
 
                 XmlElement mp4 = doc.CreateElement("HasUrlMp4");
                 mp4.InnerText = Global.HasUrlMp4 ? "1" : "0";
-                sy_root.AppendChild(mp4);
+                root.AppendChild(mp4);
 
                 XmlElement ts = doc.CreateElement("FILTER_MP2T");
                 ts.InnerText = Global.FILTER_MP2T ? "1" : "0";
-                sy_root.AppendChild(ts);
+                root.AppendChild(ts);
 
-                XmlElement autorateatandtime = doc.CreateElement("AUTO_RATE_AND_TIME");
-                autorateatandtime.InnerText = Global.AUTORATEANDTIME ? "1" : "0";
-                sy_root.AppendChild(autorateatandtime);
+                XmlElement autorate = doc.CreateElement("AUTO_RATE_AND_TIME");
+                autorate.InnerText = Global.AUTORATEANDTIME ? "1" : "0";
+                root.AppendChild(autorate);
 
                 XmlElement new_base64 = doc.CreateElement("BASE64_KEY");
                 new_base64.InnerText = Global.BASE64_KEY ? "1" : "0";
-                sy_root.AppendChild(new_base64);
+                root.AppendChild(new_base64);
 
-                XmlElement autypedl = doc.CreateElement("AUTO_DOWNLOAD");
-                autypedl.InnerText = Global.AUTODOWNLOAD ? "1" : "0";
-                sy_root.AppendChild(autypedl);
+                XmlElement autodown = doc.CreateElement("AUTO_DOWNLOAD");
+                autodown.InnerText = Global.AUTODOWNLOAD ? "1" : "0";
+                root.AppendChild(autodown);
 
                 XmlElement task_count = doc.CreateElement("TASKCOUNT");
                 task_count.InnerText = Global.TASKCOUNT.ToString();
-                sy_root.AppendChild(task_count);
+                root.AppendChild(task_count);
 
                 XmlElement threadcount = doc.CreateElement("THREADCOUNT");
                 threadcount.InnerText = Global.THREADCOUNT.ToString();
-                sy_root.AppendChild(threadcount);
+                root.AppendChild(threadcount);
 
                 XmlElement host = doc.CreateElement("HOST");
                 host.InnerText = Global.HOST;
-                sy_root.AppendChild(host);
+                root.AppendChild(host);
 
 
-                doc.AppendChild(sy_root);
+                doc.AppendChild(root);
                 // Relative to the working directory, which need not be the program's folder.
                 doc.Save(Environment.CurrentDirectory + "/config.xml");
             }

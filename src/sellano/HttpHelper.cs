@@ -93,10 +93,10 @@ namespace sellano
                 {
                     context.Request.ContentType = y.bs.dbk(23096);
                     // postStr must not be null here, or GetBytes throws and no response is set.
-                    byte[] bs = Encoding.UTF8.GetBytes(postStr);
+                    byte[] bytes = Encoding.UTF8.GetBytes(postStr);
                     using (Stream stream = context.Request.GetRequestStream())
                     {
-                        stream.Write(bs, 0, bs.Length);
+                        stream.Write(bytes, 0, bytes.Length);
                     }
                 }
                 if (string.IsNullOrEmpty(context.Request.UserAgent))
@@ -126,10 +126,10 @@ namespace sellano
                 if (method.ToLower() == y.bs.dbk(12696))
                 {
                     context.Request.ContentType = y.bs.dbk(23096);
-                    byte[] bs = Encoding.UTF8.GetBytes(postStr);
+                    byte[] bytes = Encoding.UTF8.GetBytes(postStr);
                     using (Stream stream = context.Request.GetRequestStream())
                     {
-                        stream.Write(bs, 0, bs.Length);
+                        stream.Write(bytes, 0, bytes.Length);
                     }
                 }
                 context.Response = (HttpWebResponse)context.Request.GetResponse();

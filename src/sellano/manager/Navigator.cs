@@ -56,7 +56,7 @@ namespace sellano.manager
             }
         }
 
-        private void Frm_Sniffer_Click(object o, EventArgs @as)
+        private void Frm_Sniffer_Click(object o, EventArgs e)
         {
             Frm_Sniffer frm_s;
             frm_s = new Frm_Sniffer();
@@ -68,7 +68,7 @@ namespace sellano.manager
             frm_s.Dispose();
         }
 
-        private void ToolStripMenuItem_Add_Click(object o, EventArgs @as)
+        private void ToolStripMenuItem_Add_Click(object o, EventArgs e)
         {
             Frm_AddEntity frm_a;
             frm_a = new Frm_AddEntity();
@@ -78,7 +78,7 @@ namespace sellano.manager
             frm_a.Dispose();
         }
 
-        private void StripMenuItem_Export(object o, EventArgs @as)
+        private void StripMenuItem_Export(object o, EventArgs e)
         {
             // Creating the folder first gives Explorer an existing folder to open.
             if (!Directory.Exists(Global.SAVE_DIR))
@@ -88,7 +88,7 @@ namespace sellano.manager
             Process.Start("EXPLORER.EXE", Global.SAVE_DIR);
         }
 
-        private void Frm_SaveDir_Click(object o, EventArgs @as)
+        private void Frm_SaveDir_Click(object o, EventArgs e)
         {
             FolderBrowserDialog fbd;
             fbd = new FolderBrowserDialog();
@@ -102,12 +102,12 @@ namespace sellano.manager
             fbd.Dispose();
         }
 
-        private void urlToolStripMenuItem_Click(object o, EventArgs @as)
+        private void urlToolStripMenuItem_Click(object o, EventArgs e)
         {
             Process.Start(Global.SiteURL);
         }
 
-        private void helpToolStripMenuItem_Click(object o, EventArgs @as)
+        private void helpToolStripMenuItem_Click(object o, EventArgs e)
         {
             FrmUse frmuse;
             frmuse = new FrmUse();
@@ -116,7 +116,7 @@ namespace sellano.manager
             frmuse.Dispose();
         }
 
-        private void updateAddressToolStripMenuItem_Click(object o, EventArgs @as)
+        private void updateAddressToolStripMenuItem_Click(object o, EventArgs e)
         {
             Frm_UpdateAddress frm;
             frm = new Frm_UpdateAddress();
@@ -160,17 +160,17 @@ namespace sellano.manager
                 filter_mp2tElement.InnerText = Global.FILTER_MP2T ? "true" : "false";
                 configEntityElement.AppendChild(filter_mp2tElement);
 
-                XmlElement bited90Element = doc.CreateElement("autoratetime");
-                bited90Element.InnerText = Global.AUTORATEANDTIME ? "true" : "false";
-                configEntityElement.AppendChild(bited90Element);
+                XmlElement autoRateTimeElement = doc.CreateElement("autoratetime");
+                autoRateTimeElement.InnerText = Global.AUTORATEANDTIME ? "true" : "false";
+                configEntityElement.AppendChild(autoRateTimeElement);
 
                 XmlElement base64Element = doc.CreateElement("base64");
                 base64Element.InnerText = Global.BASE64_KEY ? "true" : "false";
                 configEntityElement.AppendChild(base64Element);
 
-                XmlElement dbclickdownloadElement = doc.CreateElement("autodownload");
-                dbclickdownloadElement.InnerText = Global.AUTODOWNLOAD ? "true" : "false";
-                configEntityElement.AppendChild(dbclickdownloadElement);
+                XmlElement autoDownloadElement = doc.CreateElement("autodownload");
+                autoDownloadElement.InnerText = Global.AUTODOWNLOAD ? "true" : "false";
+                configEntityElement.AppendChild(autoDownloadElement);
 
                 doc.AppendChild(configEntityElement);
                 // The relative path resolves against the process's current working directory,
